@@ -1,0 +1,70 @@
+// Stand-in for the Unity engine (Time, Debug, Application): a plain replacement written from the callers in src/.
+// The clock is simulated: every frame lasts 1/60 s, so runs and tests repeat exactly.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+	public static class Time
+	{
+		public const float FrameLength = 1f / 60f;
+		static float s_LevelLoadTime;
+
+		public static int frameCount { get; private set; }
+		public static float time { get; private set; }
+		public static float unscaledTime { get; private set; }
+		public static float realtimeSinceStartup { get { return unscaledTime; } }
+		public static float deltaTime { get { return FrameLength * timeScale; } }
+		public static float unscaledDeltaTime { get { return FrameLength; } }
+		public static float smoothDeltaTime { get { return deltaTime; } }
+		public static float fixedDeltaTime { get; set; } = 0.02f;
+		public static float fixedTime { get { return time; } }
+		public static float timeScale { get; set; } = 1f;
+		public static float timeSinceLevelLoad { get { return time - s_LevelLoadTime; } }
+
+		internal static void BeginFrame()
+		{
+			frameCount++;
+			time += deltaTime;
+			unscaledTime += FrameLength;
+		}
+		internal static void SceneLoaded() { s_LevelLoadTime = time; }
+		internal static void Reset() { frameCount = 0; time = 0f; unscaledTime = 0f; timeScale = 1f; fixedDeltaTime = 0.02f; s_LevelLoadTime = 0f; }
+	}
+
+	public static class Debug
+	{
+		public static bool isDebugBuild { get { return true; } }
+		public static void Log(object message) { Console.WriteLine(message); }
+		public static void Log(object message, Object context) { Console.WriteLine(message); }
+		public static void LogFormat(string format, params object[] args) { Console.WriteLine(string.Format(format, args)); }
+		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
+		public static void LogWarning(object message, Object context) { LogWarning(message); }
+		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
+		public static void LogError(object message, Object context) { LogError(message); }
+		public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
+		public static void LogException(Exception exception) { StandIn.Engine.LogException(exception); }
+		public static void DrawLine(Vector3 start, Vector3 end) { }
+		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+		public static void Assert(bool condition) { if (!condition) { LogError("Assertion failed"); } }
+	}
+
+	public static class Application
+	{
+		/// <summary>Folder of save files: GAME_DATA_DIR, else ./save.</summary>
+		public static string persistentDataPath
+		{
+			get {
+				string dir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+				if (string.IsNullOrEmpty(dir)) { dir = "save"; }
+				dir = Path.GetFullPath(dir);
+				Directory.CreateDirectory(dir);
+				return dir;
+			}
+		}
+		public static int targetFrameRate { get; set; } = -1;
+		public static bool isPlaying { get { return true; } }
+		public static bool isEditor { get { return false; } }
+		public static string version { get { return "1.0"; } }
+	}
+}
