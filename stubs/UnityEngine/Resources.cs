@@ -56,7 +56,22 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static Object Load(string path) { return Load(path, typeof(TextAsset)); }
+		/// <summary>Without a type: the file's own kind by its extension (font, texture, else text).</summary>
+		public static Object Load(string path)
+		{
+			string file = FindFile(path);
+			return file == null ? null : Load(path, KindOf(file));
+		}
+
+		static Type KindOf(string file)
+		{
+			switch (Path.GetExtension(file).ToLowerInvariant()) {
+				case ".ttf": case ".otf": return typeof(Font);
+				case ".png": case ".jpg": case ".jpeg": return typeof(Texture2D);
+				default: return typeof(TextAsset);
+			}
+		}
+
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 		public static Object Load(string path, Type type)
 		{
@@ -78,15 +93,16 @@ namespace UnityEngine
 			return obj;
 		}
 
-		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(TextAsset)); }
+		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
 		public static T[] LoadAll<T>(string path) where T : Object { return (T[])LoadAll(path, typeof(T)); }
 		public static Object[] LoadAll(string path, Type type)
 		{
 			var list = new List<Object>();
 			string dir = Path.Combine(Engine.ResourcesPath, path);
-			if (Directory.Exists(dir) && (type == typeof(TextAsset) || type == typeof(Object))) {
+			if (Directory.Exists(dir)) {
 				foreach (string f in Directory.GetFiles(dir)) {
-					list.Add(Load(Path.Combine(path, Path.GetFileNameWithoutExtension(f)), typeof(TextAsset)));
+					Type kind = KindOf(f);
+					if (type.IsAssignableFrom(kind)) { list.Add(Load(Path.Combine(path, Path.GetFileNameWithoutExtension(f)), kind)); }
 				}
 			}
 			return (Object[])Engine.ToArray(list, type);

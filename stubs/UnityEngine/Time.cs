@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (Time, Debug, Application): a plain replacement written from the callers in src/.
+// Stand-in for the Unity engine (Time, Debug, Application, SystemLanguage): a plain replacement written from the callers in src/.
 // The clock is simulated: every frame lasts 1/60 s, so runs and tests repeat exactly.
 using System;
 using System.IO;
@@ -66,5 +66,17 @@ namespace UnityEngine
 		public static bool isPlaying { get { return true; } }
 		public static bool isEditor { get { return false; } }
 		public static string version { get { return "1.0"; } }
+		/// <summary>The device's language: this stand-in device is set to Japanese.</summary>
+		public static SystemLanguage systemLanguage { get { return SystemLanguage.Japanese; } }
+	}
+
+	public enum SystemLanguage
+	{
+		Chinese = 6,
+		English = 10,
+		Japanese = 22,
+		ChineseSimplified = 40,
+		ChineseTraditional = 41,
+		Unknown = 42,
 	}
 }
