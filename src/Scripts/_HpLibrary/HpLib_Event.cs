@@ -527,9 +527,9 @@ namespace UserLibrary
 
 		public virtual int SetEventer(string _fileName, string _eventerName)
 		{
+			int i;
 			try
 			{
-				int i;
 				int[] data = new int[5];
 
 				for (i = 0; i < EventMaxNumber; i++)
@@ -607,9 +607,9 @@ namespace UserLibrary
 
 		public virtual int SetEventer(string _fileName, string _eventerName, UserScene.eSceneKind _e)
 		{
+			int i;
 			try
 			{
-				int i;
 				int[] data = new int[5];
 
 				SetUseEventNumber(_e);

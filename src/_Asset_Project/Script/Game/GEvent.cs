@@ -1136,12 +1136,12 @@ namespace UserLibrary
                         ref exmoji[0],ref exmoji[1]);
                     
                     UIManager.Instance.GetUI<ResultUIController>(UserUI.eUIKind.Canvas_Battle_Result).InitSetting(
-                        isBattleResult: false,
-                        _getExp: exdata[0],
-                        _money: exdata[1],
-                        _getItem: exmoji[0],
-                        _heroExp: exmoji[1],
-                        isHeroExp: false);
+                        _isBattle: false,
+                        _exp: exdata[0],
+                        _gold: exdata[1],
+                        _itemName: exmoji[0],
+                        _itemLength: exmoji[1],
+                        _isAgain: false);
 
                     IsPlayerStopEvent = true;
                     break;
@@ -1574,7 +1574,7 @@ namespace UserLibrary
                     break;
 
                 case 7007:  // エネミーデータ
-                    OriginalGameData.instance.LoadEnemyData();
+                    OriginalGameData.Instance.LoadEnemyData();
                     break;
 
                 case 7008:  // エンカウントデータ

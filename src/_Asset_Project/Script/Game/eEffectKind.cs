@@ -1,0 +1,7 @@
+/// <summary>
+/// イベントエフェクトの種類 (EffectManager.CreateEffectDataList の _delayCount)
+/// </summary>
+public enum eEffectKind
+{
+	NONE = 0,	// 遅延なし
+}
