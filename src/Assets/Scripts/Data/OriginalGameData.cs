@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// オリジナル用のゲーム内セーブデータ管理
 /// </summary>
-public class OriginalGameData : SaveDataManager<OriginalGameData>
+public partial class OriginalGameData : SaveDataManager<OriginalGameData>
 {
     public int HRPRecCount;
 
@@ -1250,7 +1250,7 @@ public class OriginalGameData : SaveDataManager<OriginalGameData>
         FPSManager fps = SingletonMonoBehaviour<FPSManager>.Instance;
         if (fps == null) return;
         FPSManager.eSyncType syncType = fps.FrameRateSyncType;
-        if (syncType == FPSManager.eSyncType.TARGET_FRAME_RATE)
+        if (syncType == FPSManager.eSyncType.NonSync)
         {
             int tempSyncCount = fps.TargetFrameRate;
             fps.ChangeTargetFrameRate(SysFpsLow == true ? tempSyncCount / 2 : tempSyncCount);
@@ -1258,7 +1258,7 @@ public class OriginalGameData : SaveDataManager<OriginalGameData>
         }
         else
         {
-            FPSManager.eSyncType newSyncType = SysFpsLow == true ? FPSManager.eSyncType.HALF_VSYNC_COUNT : FPSManager.eSyncType.VSYNC_COUNT;
+            FPSManager.eSyncType newSyncType = SysFpsLow == true ? FPSManager.eSyncType.HalfSync : FPSManager.eSyncType.Sync;
             if (syncType == newSyncType) return;
             fps.FrameRateSyncType = newSyncType;
             fps.UpdateFrameRateSyncCount();
