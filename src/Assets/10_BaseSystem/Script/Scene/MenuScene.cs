@@ -1,0 +1,224 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+using CreativeSpore.RpgMapEditor;
+using MenuSceneHeader;
+
+/// <summary>
+/// メニューシーン
+/// トップ : 戻るでフィールドへ、コンフィグボタンでコンフィグへ
+/// コンフィグ : 音量・透明度のスライダー、タイトルへ戻る
+/// </summary>
+public class MenuScene : BaseScene {
+
+	const int	EX_INT_LEN = 2;
+	const int	EX_FLOAT_LEN = 0;
+	const int	EX_STR_LEN = 0;
+	const int	EX_IS_LEN = 2;
+
+	const int	I_TURN_STATE = 0;
+	const int	I_CHANGE_SCENE_KIND = 1;	// 切り替え先のシーン
+
+	const int	IS_LOADING = 0;			// シーン切り替え中
+	const int	IS_TITLE_CHECK = 1;		// タイトルへ戻る確認中
+
+	/// <summary> トップページ </summary>
+	[SerializeField]
+	GameObject	topPage;
+
+	/// <summary> コンフィグページ </summary>
+	[SerializeField]
+	GameObject	configPage;
+
+	/// <summary> スライダーの処理 </summary>
+	[SerializeField]
+	MenuSliderMethod	sliderMethod;
+
+	/// <summary> パーティのアニメーション </summary>
+	List<DirectionalAnimation>	animationList = new List<DirectionalAnimation>();
+
+	void Awake(){
+		sceneKind = UserScene.eSceneKind.Menu;
+		base.Init();
+		InitEx( EX_INT_LEN , EX_FLOAT_LEN , EX_STR_LEN , EX_IS_LEN );
+		exData[I_TURN_STATE] = MSH.TURN_TOP;
+	}
+
+	void Start () {
+		base.Start();
+	}
+
+	// ---------------------------------------
+
+	/// <summary> シーン切り替え後の UI の初期設定 </summary>
+	public void UIInitSetting() {
+		OriginalGameData	dt = SingletonMonoBehaviour<OriginalGameData>.Instance;
+
+		// スライダーに今の設定を入れてから処理をつなぐ
+		SetSlider( MSH.CONFIG_BGM_SLIDER_PATH, dt.SysBgmVol, sliderMethod.BgmVolumeChange );
+		SetSlider( MSH.CONFIG_SE_SLIDER_PATH, dt.SysSeVol, sliderMethod.SeVolumeChange );
+		SetSlider( MSH.DC_MAP_ALPHA, dt.SysMapAlpha, sliderMethod.MiniMapAlphaChange );
+		SetSlider( MSH.DC_PAD_ALPHA, dt.SysPadAlpha, sliderMethod.PadAlphaChange );
+
+		SetTitleCheck( false );
+		ChangeTurn( MSH.TURN_TOP );
+		UIManager.Instance.InitButton();
+	}
+
+	/// <summary> パーティのアニメーションを登録 </summary>
+	public void SetAnimationList( DirectionalAnimation _anim ) {
+		animationList.Add( _anim );
+	}
+
+	void SetSlider( string _path, float _value, UnityAction<float> _action ) {
+		Slider	m_slider = configPage.transform.Find( _path ).GetComponent<Slider>();
+		m_slider.value = _value;
+		m_slider.onValueChanged.AddListener( _action );
+	}
+
+	// ---------------------------------------
+
+	void Update () {
+		if( IsSceneChange() || isEx[IS_LOADING] ) {
+			return;
+		}
+		OnSceneChangeAfter();
+
+		switch( exData[I_TURN_STATE] ) {
+			case MSH.TURN_TOP:		TurnTop();		break;
+			case MSH.TURN_CONFIG:	TurnConfig();	break;
+		}
+	}
+
+	/// <summary> ページの切り替え </summary>
+	void ChangeTurn( int _turn ) {
+		exData[I_TURN_STATE] = _turn;
+		topPage.SetActive( _turn == MSH.TURN_TOP );
+		configPage.SetActive( _turn == MSH.TURN_CONFIG );
+	}
+
+	/// <summary> トップ </summary>
+	void TurnTop() {
+		UIManager			ui = UIManager.Instance;
+		UserUI.eButtonUniquType	m_unique = ui.GetButtonEventUnique();
+		int					m_select = ui.GetButtonEventSelect();
+
+		if( m_unique == UserUI.eButtonUniquType.Back || HardKeyManager.Instance.GetInputKey( eHardKeyKind.B, eHardKeyInput.Down ) ) {
+			SetChangeScene( UserScene.eSceneKind.Field );
+			return;
+		}
+		if( m_select == MSH.HK_TOP_BUTTON_CON ) {
+			ChangeTurn( MSH.TURN_CONFIG );
+		}
+	}
+
+	/// <summary> コンフィグ </summary>
+	void TurnConfig() {
+		UIManager			ui = UIManager.Instance;
+		HardKeyManager		hardKey = HardKeyManager.Instance;
+
+		// タイトルへ戻る確認
+		if( isEx[IS_TITLE_CHECK] ) {
+			bool	m_isYes = false;
+			bool	m_isCheck = false;
+			if( hardKey.GetInputKey( eHardKeyKind.B, eHardKeyInput.Down ) ) {
+				m_isCheck = true;
+				m_isYes = false;
+				hardKey.SetInputKeyDelay();
+			}
+			if( m_isCheck || ui.IsButtonEventYesNo( ref m_isYes ) ) {
+				if( m_isYes ) {
+					SetChangeScene( UserScene.eSceneKind.Title );
+				}
+				else {
+					SetTitleCheck( false );
+				}
+			}
+			return;
+		}
+
+		UserUI.eButtonUniquType	m_unique = ui.GetButtonEventUnique();
+		int					m_select = ui.GetButtonEventSelect();
+
+		if( m_unique == UserUI.eButtonUniquType.Back || hardKey.GetInputKey( eHardKeyKind.B, eHardKeyInput.Down ) ) {
+			ChangeTurn( MSH.TURN_TOP );
+			return;
+		}
+		if( m_select == MSH.HK_CONFIG_TITLE_BACK ) {
+			SetTitleCheck( true );
+		}
+	}
+
+	/// <summary> タイトルへ戻る確認ウィンドウ </summary>
+	void SetTitleCheck( bool _isActive ) {
+		isEx[IS_TITLE_CHECK] = _isActive;
+		configPage.transform.Find( MSH.CHECK_TITLE_PATH ).gameObject.SetActive( _isActive );
+	}
+
+	// ---------------------------------------
+
+	/// <summary> シーン切り替えの開始 (フィールドかタイトル) </summary>
+	void SetChangeScene( UserScene.eSceneKind _kind ) {
+		isEx[IS_LOADING] = true;
+		exData[I_CHANGE_SCENE_KIND] = (int)_kind;
+		UIManager.Instance.EventSystemDisable();
+
+		if( _kind == UserScene.eSceneKind.Title ) {
+			SingletonMonoBehaviour<AudioManager>.Instance.StopBgm();
+		}
+
+		LoadingManager		loadManager = SingletonMonoBehaviour<LoadingManager>.Instance;
+		loadManager.InitAction( false , false );
+		loadManager.SetAction( ChangeScene , 1 );
+		loadManager.LoadStart();
+	}
+
+	/// <summary> シーン切り替え同期 </summary>
+	IEnumerator<float> ChangeScene() {
+		SceneChangeManager	m_change = SingletonMonoBehaviour<SceneChangeManager>.Instance;
+		SceneManager		m_sceneManager = SingletonMonoBehaviour<SceneManager>.Instance;
+		m_change.IsNowSceneChange = true;
+		int					m_kind = exData[I_CHANGE_SCENE_KIND];
+
+		eSceneName		m_name = eSceneName.FieldScene;
+		if( m_kind == (int)UserScene.eSceneKind.Title ) {
+			m_name = eSceneName.TitleScene;
+		}
+		IEnumerator<float>	m_scene = m_change.ChangeSceneAsync_2( m_name );
+		while( m_scene.MoveNext() ) {
+			yield return m_scene.Current;
+		}
+		SingletonMonoBehaviour<LoadingManager>.Instance.NowProcCount++;
+
+		switch( m_kind ) {
+			case (int)UserScene.eSceneKind.Field:
+				{
+					FieldScene		m_field = m_sceneManager.GetScene<FieldScene>( UserScene.eSceneKind.Field );
+					while( m_field == null ) {
+						yield return -1f;
+						m_field = m_sceneManager.GetScene<FieldScene>( UserScene.eSceneKind.Field );
+					}
+					// メニューに入る前のフィールドに戻す
+					m_field.HoldDataAllPrev( (int)UserScene.eSceneKind.Menu );
+				}
+				break;
+			case (int)UserScene.eSceneKind.Title:
+				{
+					TitleScene		m_title = m_sceneManager.GetScene<TitleScene>( UserScene.eSceneKind.Title );
+					while( m_title == null ) {
+						yield return -1f;
+						m_title = m_sceneManager.GetScene<TitleScene>( UserScene.eSceneKind.Title );
+					}
+					SingletonMonoBehaviour<EffectManager>.Instance.DataClear( 0 );
+					SingletonMonoBehaviour<SceneChangeDataHold>.Instance.AllDataClear();
+					m_title.LoadAfterInitSetting( true );
+					SingletonMonoBehaviour<CaptureManager>.Instance.SetActive( false );
+					SingletonMonoBehaviour<OriginalGameData>.Instance.SaveGameData( false, 1, 12 );
+				}
+				break;
+		}
+
+		m_change.IsNowSceneChange = false;
+	}
+}
