@@ -4026,7 +4026,7 @@ public class BattleScene : BaseScene
 			for (int i = 0; i < dt.BattlePartyLength; i++)
 			{
 				_isUse = false;
-				if (!dt.IsCheckSilence(0) && dt.IsCheckPlayerUseSkill(i,out _isUse))
+				if (!dt.IsCheckSilence(0) && dt.IsCheckPlayerUseSkill(i,ref _isUse))
 				{
 					if (exData[I_SKILL_READY_EFF_0 + i] == -1)
 					{
@@ -5095,7 +5095,7 @@ public class BattleScene : BaseScene
 		}
 
 		bool _isYes = false;
-		if (YesNoItemList(I_ITEM_LIST_ID, out _isYes))
+		if (YesNoItemList(I_ITEM_LIST_ID, ref _isYes))
 		{
 			if (_isYes)
 			{
@@ -5234,7 +5234,7 @@ public class BattleScene : BaseScene
 		if (m_num == 2)
 		{
 			//獲得アイテム参照
-			dt.GetResultItem(/*_itemName0*/out exStr[STR_GET_ITEM_0], /*_itemName1*/out exStr[STR_GET_ITEM_1]);
+			dt.GetResultItem(/*_itemName0*/ref exStr[STR_GET_ITEM_0], /*_itemName1*/ref exStr[STR_GET_ITEM_1]);
 			m_resultCtrl.InitSetting(/*_isWin*/true, /*_gold*/dt.GetResultGold(), /*_exp*/dt.GetResultEXP(), /*_itemName0*/exStr[STR_GET_ITEM_0], /*_itemName1*/exStr[STR_GET_ITEM_1], false);
 
 			Evt.SetFadeColor(Color.black);
@@ -5494,7 +5494,7 @@ public class BattleScene : BaseScene
 				}
 				else if (hardKey.GetInputKey(eHardKeyKind.A, eHardKeyInput.Down, true, -1))
 				{
-					_isSetButton = hardKey.GetGroupButtonYesNo(out _isYes);
+					_isSetButton = hardKey.GetGroupButtonYesNo(ref _isYes);
 				}
 				else if (hardKey.GetInputKey(eHardKeyKind.B, eHardKeyInput.Down, true, -1))
 				{
@@ -5511,7 +5511,7 @@ public class BattleScene : BaseScene
 				}
 			}
 
-			if (_isSetButton || ui.IsButtonEventYesNo(out _isYes))
+			if (_isSetButton || ui.IsButtonEventYesNo(ref _isYes))
 			{
 				if (_isYes)
 				{
@@ -5625,7 +5625,7 @@ public class BattleScene : BaseScene
 			}
 			else if (hardKey.GetInputKey(eHardKeyKind.A, eHardKeyInput.Down, true, -1))
 			{
-				_isSetButton = hardKey.GetGroupButtonYesNo(out _isYes);
+				_isSetButton = hardKey.GetGroupButtonYesNo(ref _isYes);
 			}
 			else if (hardKey.GetInputKey(eHardKeyKind.B, eHardKeyInput.Down, true, -1))
 			{
@@ -5642,7 +5642,7 @@ public class BattleScene : BaseScene
 				hardKey.SetInputKeyDelay();
 			}
 		}
-		if (_isSetButton || ui.IsButtonEventYesNo(out _isYes))
+		if (_isSetButton || ui.IsButtonEventYesNo(ref _isYes))
 		{
 			//入力ボタンの挙動を戻す
 			hardKey.ResotreGroupSave(0);

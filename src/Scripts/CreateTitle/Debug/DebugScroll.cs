@@ -83,7 +83,7 @@ public class DebugScrollEncount : ScrollController {
 				if( keyLength > 0 ){
 					int k, max;
 					int[] key			= new int[keyLength];
-					List<EncountTable.EncTable> table;
+					List<EncountTable.TableData> table;
 					et.TableDic.Keys.CopyTo( key, 0 );
 
 					for( int i = 0; i < keyLength; i++ ){

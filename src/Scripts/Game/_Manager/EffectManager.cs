@@ -7,7 +7,7 @@ using Library_SpriteStudio.Data;
 using UserLibrary;
 
 
-public class EffectManager : SingletonMonoBehaviour< EffectManager >
+public partial class EffectManager : SingletonMonoBehaviour< EffectManager >
 {
 	//--------------------------------------------------
 	//Private Variables 

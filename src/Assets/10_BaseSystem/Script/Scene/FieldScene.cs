@@ -3191,7 +3191,7 @@ public class FieldScene : BaseScene
         PadCtrl.PadOption.IsNonInvisible = dt.SysPadFixed;
         ui.SetUIChildActive(UserUI.eUIKind.Canvas_Field, "FrontCheckButton", dt.SysPadFixed);
         PadCtrl.SetPadImageAlpha(dt.SysPadAlpha);
-        PadCtrl.DoEnable(false);
+        PadCtrl.DoEnable(false, false);
         
         Image _padImage = ui.GetUIChild<Image>(UserUI.eUIKind.Canvas_Field, "PadChangeButton");
         _padImage.sprite = PadChangeSprite[dt.dataSys[OriginalGameData.CONST_SYSTEM_PAD_CHANGE]];

@@ -773,7 +773,7 @@ public class BaseScene : MonoBehaviour {
 			if( 	_oldID != -1
 			&&		btAnim.SelectNumber == _oldID
 			) {
-				btAnim.RemoveFlashManager();
+				btAnim.RemoveFlashManager(false);
 				_oldID = -1;
 			}
 			// 次のデータを入れる

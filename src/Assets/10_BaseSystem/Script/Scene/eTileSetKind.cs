@@ -1,0 +1,7 @@
+/// <summary>
+/// タイルセットの種類
+/// </summary>
+public enum eTileSetKind
+{
+	Noon,
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// NPCの種類
+/// </summary>
+public enum eNpcKind
+{
+	Normal,		// 通常のキャラクター
+	Treasure,	// 宝箱
+	FieldItem,	// 落ちているアイテム
+	Gate,		// ゲート
+	Panel,		// パネル
+}
