@@ -1,7 +1,9 @@
 // Scene content in code: Unity's scene files are not written here; each builder makes the objects, components and
 // serialized values that the scripts of that scene read (DESIGN.md "Scenes").
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.StandIn;
+using UnityEngine.UI;
 
 public static class SceneContents {
 	/// <summary>
@@ -10,7 +12,13 @@ public static class SceneContents {
 	public static void RegisterAll(){
 		Engine.RegisterScene( "LogoScene", LogoSceneContent.Build );
 		Engine.RegisterScene( "InitScene", InitSceneContent.Build );
+		Engine.RegisterScene( "TitleScene", TitleSceneContent.Build );
+		Engine.RegisterScene( "FieldScene", FieldSceneContent.Build );
+		Engine.RegisterScene( "BattleScene", BattleSceneContent.Build );
+		Engine.RegisterScene( "MenuScene", MenuSceneContent.Build );
 	}
+
+	// ----------------------------------------
 
 	/// <summary>
 	/// UI の子オブジェクトを作る
@@ -20,5 +28,44 @@ public static class SceneContents {
 		go.transform.SetParent( _parent, false );
 		go.SetActive( _isActive );
 		return go;
+	}
+
+	/// <summary>
+	/// UIManager が種類名で見つけるキャンバス
+	/// </summary>
+	public static GameObject Canvas( UserUI.eUIKind _kind, Transform _parent, bool _isActive = true ){
+		GameObject go = UI( _kind.ToString(), _parent, _isActive );
+		go.AddComponent<Canvas>();
+		go.AddComponent<CanvasGroup>();
+		return go;
+	}
+
+	public static Text Text( string _name, Transform _parent, string _text = "", bool _isActive = true ){
+		Text text = UI( _name, _parent, _isActive ).AddComponent<Text>();
+		text.text = _text;
+		return text;
+	}
+
+	public static Image Image( string _name, Transform _parent, bool _isActive = true ){
+		return UI( _name, _parent, _isActive ).AddComponent<Image>();
+	}
+
+	/// <summary>
+	/// ButtonController 付きのボタン(演出付きなら EventTrigger と ButtonAnimation も)
+	/// </summary>
+	public static ButtonController Button( string _name, Transform _parent, UserUI.eButtonUniquType _unique, int _selectNumber = -1,
+			UserUI.eButtonType _type = UserUI.eButtonType.Normal, bool _isAnimation = false, bool _isActive = true ){
+		GameObject go = UI( _name, _parent, _isActive );
+		go.AddComponent<Image>();
+		go.AddComponent<Button>();
+		if( _isAnimation ){
+			go.AddComponent<EventTrigger>();
+			go.AddComponent<ButtonAnimation>();
+		}
+		ButtonController button = go.AddComponent<ButtonController>();
+		Engine.Set( button, "uniqueType", _unique );
+		Engine.Set( button, "selectNumber", _selectNumber );
+		Engine.Set( button, "actionType", _type );
+		return button;
 	}
 }

@@ -1,0 +1,8 @@
+// Scene content in code for MenuScene.
+using UnityEngine;
+
+public static class MenuSceneContent {
+	public static void Build(){
+		new GameObject( "MenuScene" );
+	}
+}
