@@ -51,18 +51,21 @@ public static class SceneContents {
 	}
 
 	/// <summary>
-	/// ButtonController 付きのボタン(演出付きなら EventTrigger と ButtonAnimation も)
+	/// ButtonController 付きのボタン(演出付きなら EventTrigger と、ButtonController の代わりに ButtonAnimation)
 	/// </summary>
 	public static ButtonController Button( string _name, Transform _parent, UserUI.eButtonUniquType _unique, int _selectNumber = -1,
 			UserUI.eButtonType _type = UserUI.eButtonType.Normal, bool _isAnimation = false, bool _isActive = true ){
 		GameObject go = UI( _name, _parent, _isActive );
 		go.AddComponent<Image>();
 		go.AddComponent<Button>();
+		ButtonController button;
 		if( _isAnimation ){
 			go.AddComponent<EventTrigger>();
-			go.AddComponent<ButtonAnimation>();
+			button = go.AddComponent<ButtonAnimation>();
 		}
-		ButtonController button = go.AddComponent<ButtonController>();
+		else {
+			button = go.AddComponent<ButtonController>();
+		}
 		Engine.Set( button, "uniqueType", _unique );
 		Engine.Set( button, "selectNumber", _selectNumber );
 		Engine.Set( button, "actionType", _type );

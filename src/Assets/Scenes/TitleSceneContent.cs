@@ -3,6 +3,6 @@ using UnityEngine;
 
 public static class TitleSceneContent {
 	public static void Build(){
-		new GameObject( "TitleScene" );
+		new GameObject( "TitleScene" ).AddComponent<TitleScene>();
 	}
 }

@@ -1,0 +1,132 @@
+using UnityEngine;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// Jobs 1-3 as the Player runs them: the logo, the boot load in InitScene, the title, and into the field.
+/// </summary>
+public class BootTests {
+	static string ActiveScene(){
+		return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+	}
+
+	/// <summary>
+	/// Runs until the title is up and has taken its setting after the load (InitScene's last step)
+	/// </summary>
+	static void RunToTitle(){
+		Engine.Run( 150 );
+		Assert.Equal( "TitleScene", ActiveScene() );
+	}
+
+	[Fact]
+	public void LogoFadesThenInitSceneLoadsThroughLoadingManager(){
+		Start.Game();
+		Image back = GameObject.Find( "Canvas/Back" ).GetComponent<Image>();
+		string loaded = null;
+		UnityEngine.SceneManagement.SceneManager.sceneLoaded += ( _scene, _mode ) => loaded = _scene.name;
+
+		Engine.Run( 5 );
+		Assert.InRange( back.color.a, 0.01f, 0.99f );
+		Assert.Equal( "LogoScene", ActiveScene() );
+
+		Engine.Run( 15 );
+		Assert.Equal( "InitScene", loaded );
+		Assert.Equal( "InitScene", ActiveScene() );
+		Assert.Null( GameObject.Find( "LogoScene" ) );
+		Assert.NotNull( GameObject.Find( "DontDestroyObject/Manager/LoadingManager" ) );
+		Assert.Empty( Engine.Errors );
+	}
+
+	[Fact]
+	public void BootReadsTheDataListsAndShowsTheTitleOnDefaults(){
+		Start.Game();
+		RunToTitle();
+
+		OriginalGameData dt = OriginalGameData.Instance;
+		Assert.Equal( "斬撃", dt.skillStr[ 0, 0 ] );
+		Assert.Equal( "ポーション", dt.itemStr[ 0, 0 ] );
+		Assert.Equal( LocaleManager.eLocaleLanguage.JP, LocaleManager.Instance.m_now_language );
+		// DontDestoryCreator のマネージャー
+		Assert.NotNull( GameObject.Find( "DontDestroyObject/Manager/AudioManager(Clone)" ).GetComponent<AudioManager>() );
+		Assert.NotNull( GameObject.Find( "DontDestroyObject/Library/admob(Clone)" ).GetComponent<AdMobManager>() );
+		// 初回起動: セーブ無しの初期値と開始マップ
+		Assert.Equal( 0.7f, dt.SysBgmVol );
+		Assert.Equal( 0, dt.dataParty[ 0 ] );
+		Assert.Equal( InitSceneContent.START_MAP_ID, dt.UserMapID );
+		Assert.NotNull( SceneManager.Instance.GetScene<TitleScene>( UserScene.eSceneKind.Title ) );
+		Assert.Empty( Engine.Errors );
+	}
+
+	[Fact]
+	public void KeyAOnTheTitleLoadsFieldSceneWithTheStartMap(){
+		Start.Game();
+		RunToTitle();
+
+		Engine.SetButton( "A", true );
+		Engine.Run( 1 );
+		Engine.SetButton( "A", false );
+		Engine.Run( 120 );
+
+		Assert.Equal( "FieldScene", ActiveScene() );
+		Assert.NotNull( SceneManager.Instance.GetScene<FieldScene>( UserScene.eSceneKind.Field ) );
+		// LoadingMapData ran to its end
+		Assert.False( SceneChangeManager.Instance.IsNowSceneChange );
+		Assert.Equal( InitSceneContent.START_MAP_ID, SceneChangeDataHold.Instance.MapID );
+		Assert.Empty( Engine.Errors );
+	}
+
+	[Fact]
+	public void TheTitleStartsOnATapToo(){
+		Start.Game();
+		RunToTitle();
+
+		Engine.SetTouch( new Vector2( 320, 480 ) );
+		Engine.Run( 2 );
+		Engine.SetTouch( null );
+		Engine.Run( 120 );
+		Assert.Equal( "FieldScene", ActiveScene() );
+		Assert.Empty( Engine.Errors );
+	}
+
+	[Fact]
+	public void BootReadsTheSaveFilesOfTheLastStart(){
+		Start.Game();
+		RunToTitle();
+		OriginalGameData dt = OriginalGameData.Instance;
+		dt.dataLocale[ 0 ] = (int)LocaleManager.eLocaleLanguage.EN;
+		dt.SaveGameData( true, 0, 1 );
+		dt.UserMapID = 1;
+		dt.UserGold = 120;
+		dt.SaveGameData( true, 1, 12 );
+
+		Start.Game( Start.DataDir );
+		RunToTitle();
+
+		dt = OriginalGameData.Instance;
+		Assert.Equal( LocaleManager.eLocaleLanguage.EN, LocaleManager.Instance.m_now_language );
+		Assert.Equal( "Slash", dt.skillStr[ 0, 0 ] );
+		Assert.Equal( "Potion", dt.itemStr[ 0, 0 ] );
+		Assert.Equal( 1, dt.UserMapID );
+		Assert.Equal( 120, dt.UserGold );
+		Assert.Empty( Engine.Errors );
+	}
+
+	[Fact]
+	public void AnEffectWaitsThenPlaysOnceAndFreesItsView(){
+		Start.Game();
+		RunToTitle();
+		EffectManager eff = EffectManager.Instance;
+
+		int id = eff.CreateEffectDataList( 8, Vector2.zero, false, 0, 0, EffectManager.SCENE_KIND_ALL, false );
+		Engine.Run( 40 );
+		Assert.True( eff.GetViewList( id ).IsView );
+
+		// 30 コマ 30 fps の仮のエフェクト
+		eff.PlayWaitingAnimetionIndex( id, EffectManager.SCENE_KIND_ALL );
+		Engine.Run( 70 );
+		Assert.False( eff.GetViewList( id ).IsView );
+		Assert.False( eff.GetViewList( id ).IsEventWait );
+		Assert.Empty( Engine.Errors );
+	}
+}
