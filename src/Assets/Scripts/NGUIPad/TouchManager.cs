@@ -60,7 +60,7 @@ public class TouchManager : SingletonMonoBehaviour<TouchManager>
 	{
 		CheckInstance();
 		CreateTouchList();
-		TouchTargetIndex = -1;
+		TouchTargetIndex = 0;
 	}
 
 	void Update()

@@ -1,0 +1,327 @@
+using UnityEngine;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using UserLibrary;
+using UserUI;
+using Xunit;
+
+/// <summary>
+/// Jobs 4-8 and 17 as the Player runs them: on the start map (map 0, the player at (4,4) facing down) walk, talk,
+/// chest, gate, field item, floor panels, warp, minimap and route guide; then the rules they rest on.
+/// </summary>
+public class FieldTests {
+	const string AXIS_X = "L_Axis_X";
+	const string AXIS_Y = "L_Axis_Y";
+
+	static FieldScene Field { get { return SceneManager.Instance.GetScene<FieldScene>( UserScene.eSceneKind.Field ); } }
+
+	/// <summary>
+	/// Boots (a first start unless the game is already started on other save files), starts from the title with
+	/// key A, runs until the start map takes input
+	/// </summary>
+	static FieldScene ToField( bool _isFirstStart = true ){
+		if( _isFirstStart ){
+			Start.Game();
+		}
+		for( int i = 0; i < 600 && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != "TitleScene"; i++ ){
+			Engine.Run( 1 );
+		}
+		Engine.Run( 30 );
+		Press( "A" );
+		for( int i = 0; i < 600 && ( Field == null || SceneChangeManager.Instance.IsNowSceneChange ); i++ ){
+			Engine.Run( 1 );
+		}
+		Engine.Run( 60 );
+		Assert.Equal( (4, 4), Tile() );
+		return Field;
+	}
+
+	static void Press( string _button ){
+		Engine.SetButton( _button, true );
+		Engine.Run( 1 );
+		Engine.SetButton( _button, false );
+		Engine.Run( 20 );
+	}
+
+	static (int x, int y) Tile(){
+		Vector3 pos = Field.MainPlayer.localPosition;
+		return ( (int)( pos.x / 0.24f ), (int)( -pos.y / 0.24f ) );
+	}
+
+	/// <summary>
+	/// Holds the stick until the player has entered _tiles more tiles (or 300 frames when something stops it), then
+	/// lets go and lets the step end
+	/// </summary>
+	static void Walk( string _axis, float _value, int _tiles ){
+		var last = Tile();
+		Engine.SetAxis( _axis, _value );
+		for( int i = 0; i < 300 && _tiles > 0; i++ ){
+			Engine.Run( 1 );
+			if( Tile() != last ){
+				last = Tile();
+				_tiles--;
+			}
+		}
+		Engine.SetAxis( _axis, 0f );
+		Engine.Run( 30 );
+	}
+
+	/// <summary>
+	/// パッドの固定・非固定の切り替えボタン
+	/// </summary>
+	static void ClickPadChange(){
+		Assert.True( Engine.Click( UIManager.Instance.GetUIChild<Transform>( eUIKind.Canvas_Field, "PadChangeButton" ).gameObject ) );
+		Engine.Run( 2 );
+	}
+
+	static string TalkText(){
+		return UIManager.Instance.GetUIChild<Text>( eUIKind.Canvas_Talk, "Window/Text" ).text;
+	}
+
+	static bool IsTalking(){
+		return UIManager.Instance.GetUIChild<Transform>( eUIKind.Canvas_Talk, "Window" ).gameObject.activeInHierarchy;
+	}
+
+	static T Npc<T>() where T : Component {
+		return Field.NpcParent.GetComponentInChildren<T>( true );
+	}
+
+	/// <summary> リナ (NPC 0) </summary>
+	static NonPlayerGeneric Lina(){
+		foreach( NonPlayerGeneric npc in Field.NpcParent.GetComponentsInChildren<NonPlayerGeneric>( true ) ){
+			if( npc.CharaNumber == 0 ){ return npc; }
+		}
+		return null;
+	}
+
+	// ---------------------------------------- jobs
+
+	[Fact]
+	public void KeysWalkTileByTile_TheMapEdgeAndAWallStopThePlayer_TheCameraFollowsInsideTheMap(){
+		FieldScene field = ToField();
+		Transform camera = Camera.main.transform;
+
+		Walk( AXIS_X, 1f, 3 );
+		Assert.Equal( (7, 4), Tile() );
+		Assert.Equal( field.MainPlayer.position.x, camera.position.x, 3 );
+
+		// 左は地図の端 (カメラは地図の中に留まる)、下は y=10 の壁
+		Walk( AXIS_X, -1f, 20 );
+		Assert.Equal( (0, 4), Tile() );
+		Walk( AXIS_Y, -1f, 20 );
+		Assert.Equal( (0, 9), Tile() );
+		Rect view = camera.GetComponent<MoveCamera>().GetCameraRect();
+		Assert.Equal( 0f, view.xMin, 3 );
+		Assert.Empty( Engine.Errors );
+	}
+
+	[Fact]
+	public void TouchesOnTheFixedPadWalkThePlayer(){
+		FieldScene field = ToField();
+		ClickPadChange();
+		Vector2 pad = ( (RectTransform)field.PadCtrl.transform ).anchoredPosition;
+
+		// パッドの右を押さえる
+		Engine.SetTouch( pad + new Vector2( 100, 0 ) );
+		Engine.Run( 20 );
+		Engine.SetTouch( null );
+		Engine.Run( 30 );
+		Assert.Equal( 4, Tile().y );
+		Assert.InRange( Tile().x, 5, 6 );
+		Assert.Empty( Engine.Errors );
+	}
+
+	[Fact]
+	public void TheNpcTalksPageByPageAndTheChoiceJumps(){
+		ToField();
+		Walk( AXIS_Y, 1f, 3 );
+		Assert.Equal( (4, 2), Tile() );
+
+		Press( "A" );
+		Assert.True( IsTalking() );
+		Assert.Equal( "こんにちは、旅の人。", TalkText() );
+		Press( "A" );
+		Assert.Equal( "南の門には鍵がかかっているの。", TalkText() );
+		Press( "A" );
+		Press( "A" );
+		// 選択肢 (お願い / いいえ): お願い
+		Assert.True( GEvent.Instance.SelCtrl.IsCheckProc() );
+		Assert.False( GEvent.Instance.CheckFlag( 301 ) );
+		Press( "A" );
+		Assert.Equal( "門の鍵を開けたわ。さあ、行きましょう！", TalkText() );
+		Assert.True( GEvent.Instance.CheckFlag( 301 ) );
+		Press( "A" );
+		Engine.Run( 10 );
+
+		// リナは消えて仲間になり、後ろを付いて来る
+		Assert.False( IsTalking() );
+		Assert.False( Lina().gameObject.activeSelf );
+		Assert.Equal( 1, OriginalGameData.Instance.dataParty[ 1 ] );
+		Walk( AXIS_Y, -1f, 2 );
+		Transform follower = Field.SubPlayerParent.GetChild( 0 );
+		Assert.Equal( Field.MainPlayer.localPosition.x, follower.localPosition.x, 3 );
+		Assert.Equal( Field.MainPlayer.localPosition.y + 0.24f, follower.localPosition.y, 3 );
+		Assert.Empty( Engine.Errors );
+	}
+
+	[Fact]
+	public void TheChestOpensOnceAndItsItemIsAdded(){
+		ToField();
+		OriginalGameData dt = OriginalGameData.Instance;
+		Walk( AXIS_X, 1f, 5 );
+		Walk( AXIS_Y, -1f, 3 );
+		Assert.Equal( (9, 5), Tile() );
+
+		Press( "A" );
+		Assert.Equal( 2, dt.GetItem( 0 ) );
+		Assert.True( dt.GetTreasure( 0 ) );
+		Assert.Contains( dt.itemStr[ 0, 0 ], UIManager.Instance.GetUIChild<Text>( eUIKind.Canvas_SystemMessage, "Window/Text" ).text );
+
+		// 一つ目の A はメッセージを閉じる、二つ目はもう開かない
+		Press( "A" );
+		Press( "A" );
+		Assert.False( GEvent.Instance.IsSysMes );
+		Assert.Equal( 2, dt.GetItem( 0 ) );
+		Assert.Empty( Engine.Errors );
+	}
+
+	[Fact]
+	public void TheFieldItemIsPickedUpOnTouch(){
+		ToField();
+		Walk( AXIS_Y, -1f, 2 );
+		Assert.Equal( (4, 6), Tile() );
+		Assert.Equal( 1, OriginalGameData.Instance.GetItem( 1 ) );
+		Assert.True( OriginalGameData.Instance.GetFieldItem( 0 ) );
+		Assert.False( Npc<FieldItemController>().gameObject.activeSelf );
+		Assert.Empty( Engine.Errors );
+	}
+
+	[Fact]
+	public void SteppingStartSwitchAndGoalPanelsPlaysTheGoalEvent(){
+		ToField();
+		int gold = OriginalGameData.Instance.UserGold;
+		Walk( AXIS_X, -1f, 3 );
+		Walk( AXIS_Y, -1f, 4 );
+		Assert.Equal( (1, 8), Tile() );
+		Walk( AXIS_X, 1f, 2 );
+
+		Assert.Equal( (3, 8), Tile() );
+		Assert.True( IsTalking() );
+		Assert.Equal( "パネルが光った！ 50ゴールドを見つけた。", TalkText() );
+		Assert.True( GEvent.Instance.CheckFlag( 302 ) );
+		Assert.True( OriginalGameData.Instance.GetPanel( 0 ) );
+		Assert.Equal( gold + 50, OriginalGameData.Instance.UserGold );
+		Assert.Empty( Engine.Errors );
+	}
+
+	[Fact]
+	public void TheEventerOnTheRectWarpsToTheSecondMapAndBack(){
+		ToField();
+		Walk( AXIS_X, -1f, 3 );
+		Walk( AXIS_Y, 1f, 3 );
+		Engine.Run( 120 );
+
+		Assert.Equal( 1, OriginalGameData.Instance.UserMapID );
+		Assert.Equal( (5, 7), Tile() );
+		Assert.Equal( 12, Field.MapData.MapTileWidth );
+		// 家の開始イベント
+		Assert.Equal( "静かな家だ。", TalkText() );
+		Press( "A" );
+
+		Walk( AXIS_Y, -1f, 1 );
+		Engine.Run( 120 );
+		Assert.Equal( 0, OriginalGameData.Instance.UserMapID );
+		Assert.Equal( (1, 2), Tile() );
+		Assert.NotNull( Npc<TreasureController>() );
+		Assert.Empty( Engine.Errors );
+	}
+
+	[Fact]
+	public void TheMinimapFollowsThePlayer_TheGuideWaitsForTheAdThenFindsAnAStarPathThroughTheGate(){
+		FieldScene field = ToField();
+		Image icon = UIManager.Instance.GetUIChild<Image>( eUIKind.Canvas_Field, "MiniMap/Frame/Mask/MiniMap/Player" );
+		float x = icon.rectTransform.anchoredPosition.x;
+		Walk( AXIS_X, 1f, 2 );
+		Assert.True( icon.rectTransform.anchoredPosition.x > x );
+
+		// ガイドはリワード広告の後: 広告の返事は来ないので、ガイドは出ない
+		Press( "Y" );
+		Engine.Run( 60 );
+		Assert.Equal( 0, field.GuideParent.childCount );
+
+		// 広告が見られた時の返事 (テスト自身の呼び出し)
+		field.SDKGuideCallBack( true );
+		Engine.Run( 2 );
+		Assert.True( field.GuideParent.childCount > 0 );
+		bool isGate = false;
+		foreach( Transform t in field.GuideParent ){
+			isGate |= (int)( t.localPosition.x / 0.24f ) == 12 && (int)( -t.localPosition.y / 0.24f ) == 10;
+		}
+		Assert.True( isGate );
+		Assert.Empty( Engine.Errors );
+	}
+
+	// ---------------------------------------- rules
+
+	[Fact]
+	public void TheFixedPadIsSavedAndTheNextStartLoadsTheFieldWithIt(){
+		ToField();
+		ClickPadChange();
+		Assert.True( OriginalGameData.Instance.SysPadFixed );
+
+		// 次の起動 (タイトルはキーで始める: まだ一度も触れていない)
+		Start.Game( Start.DataDir );
+		FieldScene field = ToField( false );
+		Assert.True( field.PadCtrl.PadOption.IsFixed );
+		Assert.True( UIManager.Instance.IsEventSystemEnable() );
+		Assert.Empty( Engine.Errors );
+	}
+
+	[Fact]
+	public void TheGateStaysShutWithoutItsFlagAndOpensWithIt(){
+		ToField();
+		Walk( AXIS_X, 1f, 8 );
+		Walk( AXIS_Y, -1f, 20 );
+		Assert.Equal( (12, 9), Tile() );
+		GateController gate = Npc<GateController>();
+
+		Press( "A" );
+		Assert.Equal( LocaleTextNames.GetLocaleText( LocaleTextNames.FIELD_GATE_NON_OPEN_ID ),
+			UIManager.Instance.GetUIChild<Text>( eUIKind.Canvas_SystemMessage, "Window/Text" ).text );
+		Assert.True( gate.IsColl );
+
+		Press( "A" );
+		GEvent.Instance.ms_EV_EF_ON( 301 );
+		Press( "A" );
+		Assert.False( gate.IsColl );
+		Assert.True( OriginalGameData.Instance.GetGate( 0 ) );
+		// 門を抜けると、その先の立て札 (12,11) に触れる
+		Walk( AXIS_Y, -1f, 2 );
+		Assert.True( Field.MainPlayer.localPosition.y < gate.transform.localPosition.y );
+		Assert.Equal( "門の向こう。南には魔物が出るという。", TalkText() );
+		Assert.Empty( Engine.Errors );
+	}
+
+	[Fact]
+	public void ChoosingNoKeepsTheFlagOffAndTheNpcInPlace(){
+		ToField();
+		Walk( AXIS_Y, 1f, 3 );
+		Press( "A" );
+		Press( "A" );
+		Press( "A" );
+		Press( "A" );
+		// いいえ
+		Engine.SetAxis( AXIS_Y, -1f );
+		Engine.Run( 1 );
+		Engine.SetAxis( AXIS_Y, 0f );
+		Engine.Run( 20 );
+		Press( "A" );
+		Assert.Equal( "気が変わったら声をかけてね。", TalkText() );
+		Press( "A" );
+
+		Assert.False( GEvent.Instance.CheckFlag( 301 ) );
+		Assert.True( Lina().gameObject.activeSelf );
+		Assert.Equal( -1, OriginalGameData.Instance.dataParty[ 1 ] );
+		Assert.Empty( Engine.Errors );
+	}
+}
