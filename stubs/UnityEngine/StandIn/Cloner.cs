@@ -88,7 +88,7 @@ namespace UnityEngine.StandIn
 
 		static bool IsSerialized(FieldInfo f)
 		{
-			if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsNotSerialized) { return false; }
+			if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false)) { return false; }
 			Type d = f.DeclaringType;
 			if (d == typeof(Object) || d == typeof(Component) || d == typeof(MonoBehaviour) || d == typeof(GameObject)) { return false; }
 			if (d == typeof(Behaviour)) { return f.Name == nameof(Behaviour.m_Enabled); }
@@ -163,7 +163,7 @@ namespace UnityEngine.StandIn
 		{
 			for (Type t = src.GetType(); t != null && t != typeof(object) && t != typeof(ValueType); t = t.BaseType) {
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) { continue; }
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(f.FieldType)) { continue; }
 					if (TryCopy(f.GetValue(src), f.FieldType, map, out object nv)) { f.SetValue(dst, nv); }
 				}
 			}
