@@ -171,10 +171,11 @@ public class HardKeyManager : SingletonMonoBehaviour<HardKeyManager>
 		}
 	}
 
-	/// <summary> どれかのハードキーが押されたか </summary>
+	/// <summary> どれかのハードキーが押されたか (B は端末の戻るキーでもあり、タッチ操作のまま読まれるので数えない) </summary>
 	private bool IsAnyKeyInput()
 	{
 		for( eHardKeyKind e = eHardKeyKind.A; e <= eHardKeyKind.L_AxisL; e++ ) {
+			if( e == eHardKeyKind.B ) { continue; }
 			if( e.IsAxis() ) {
 				if( GetAxisValue(e) >= AXIS_ENABLE_VALUE ) { return true; }
 			}

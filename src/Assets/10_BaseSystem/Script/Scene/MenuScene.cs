@@ -214,7 +214,8 @@ public class MenuScene : BaseScene {
 					SingletonMonoBehaviour<SceneChangeDataHold>.Instance.AllDataClear();
 					m_title.LoadAfterInitSetting( true );
 					SingletonMonoBehaviour<CaptureManager>.Instance.SetActive( false );
-					SingletonMonoBehaviour<OriginalGameData>.Instance.SaveGameData( false, 1, 12 );
+					// 進行を保存してタイトルへ (確認の文 LocaleTextNames 247)
+					SingletonMonoBehaviour<OriginalGameData>.Instance.SaveGameData( true, 1, 12 );
 				}
 				break;
 		}
