@@ -49,7 +49,10 @@ namespace UnityEngine
 	{
 		public static int width { get; internal set; } = 640;
 		public static int height { get; internal set; } = 960;
-		public static Rect safeArea { get { return new Rect(0f, 0f, width, height); } }
+		internal static Rect? s_SafeArea;
+
+		/// <summary>The part of the screen clear of notches: the whole screen unless the host says otherwise.</summary>
+		public static Rect safeArea { get { return s_SafeArea ?? new Rect(0f, 0f, width, height); } }
 	}
 
 	public static class RectTransformUtility

@@ -40,6 +40,17 @@ namespace UnityEngine
 
 		internal static void SetTouch(Vector2? position) { s_HostTouch = position; }
 
+		/// <summary>
+		/// A tap (the host's click): the touch and the mouse are pressed at the point now, between frames, and the next
+		/// frame reports the release (Ended, mouse button up) there, as a device reports a quick tap.
+		/// </summary>
+		internal static void Tap(Vector2 position)
+		{
+			s_Touch = new Touch { fingerId = 0, position = position, phase = TouchPhase.Began };
+			s_TouchActive = true;
+			s_MousePosition = new Vector3(position.x, position.y, 0f);
+		}
+
 		internal static void Reset()
 		{
 			s_HostButtons.Clear(); s_HostAxes.Clear(); s_HostTouch = null;

@@ -4,8 +4,3 @@ namespace UnityEngine.Profiling
 {
 	static class NamespaceMarker { }
 }
-
-namespace UnityEditor
-{
-	static class NamespaceMarker { }
-}

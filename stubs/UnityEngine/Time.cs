@@ -66,8 +66,13 @@ namespace UnityEngine
 		public static bool isPlaying { get { return true; } }
 		public static bool isEditor { get { return false; } }
 		public static string version { get { return "1.0"; } }
-		/// <summary>The device's language: this stand-in device is set to Japanese.</summary>
-		public static SystemLanguage systemLanguage { get { return SystemLanguage.Japanese; } }
+		/// <summary>The device's language: GAME_LANGUAGE (a SystemLanguage name, e.g. English), else Japanese.</summary>
+		public static SystemLanguage systemLanguage
+		{
+			get {
+				return Enum.TryParse(Environment.GetEnvironmentVariable("GAME_LANGUAGE"), out SystemLanguage language) ? language : SystemLanguage.Japanese;
+			}
+		}
 	}
 
 	public enum SystemLanguage

@@ -25,6 +25,7 @@ public class UiTests {
 	[Fact]
 	public void AClickIsSeenOnceAndOnlyInItsFrame_YesAndNoAreToldApart(){
 		BootToTitle();
+		Object.FindObjectOfType<TitleScene>().enabled = false;	// the title takes any tap as its start
 		UIManager ui = UIManager.Instance;
 		ui.SetUIActive( eUIKind.Canvas_List_Item, true );
 		ui.SetUIActive( eUIKind.Canvas_HeroPoint, true );

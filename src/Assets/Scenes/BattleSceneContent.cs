@@ -42,7 +42,11 @@ public static class BattleSceneContent {
 
 		// 背景
 		GameObject back = SceneContents.Canvas( eUIKind.Canvas_Battle_BackGround, null );
-		SceneContents.Image( "BackImage", back.transform );
+		Image backImage = SceneContents.Image( "BackImage", back.transform );
+		// 端末の安全領域: 背景は横を半分だけ、味方の状態は縦に合わせて縮め、コマンドは横だけ合わせる
+		SetCanvasBounds_RateX backBounds = back.AddComponent<SetCanvasBounds_RateX>();
+		Engine.Set( backBounds, "m_TargetPanels", new RectTransform[] { backImage.rectTransform } );
+		Engine.Set( backBounds, "m_rateX", 0.5f );
 
 		// 敵 (EnemyParent のアルファでフェード、EnemyImage ごと揺らす)
 		GameObject enemyParent = SceneContents.Canvas( eUIKind.Canvas_Battle_EnemyParent, null );
@@ -63,6 +67,7 @@ public static class BattleSceneContent {
 		SceneContents.Canvas( eUIKind.CanvasBattlePlayer_Front, null );
 
 		GameObject playerState = GaugeCanvas( eUIKind.Canvas_Battle_PlayerState );
+		Engine.Set( playerState.AddComponent<SetCanvasBounds_ScallY>(), "m_TargetPanels", new RectTransform[] { (RectTransform)playerState.transform.Find( "Group1" ) } );
 		ButtonAnimation hpAds = AnimButton( "adsButton", playerState.transform.Find( "Group1" ), eButtonUniquType.None, eButtonType.Normal, eHardKeyButtonKind.None, -1, false );
 		hpAds.GetComponent<Button>().onClick.AddListener( hpAds.AdsBattleHpButton );
 
@@ -77,6 +82,7 @@ public static class BattleSceneContent {
 		AnimButton( "AutoButton", group2, eButtonUniquType.Battle_Auto, eButtonType.Normal, eHardKeyButtonKind.None, -1 );
 		Transform group4 = SceneContents.UI( "Group4", command.transform ).transform;
 		AnimButton( "Hero", group4, eButtonUniquType.Battle_Hero, eButtonType.Normal, eHardKeyButtonKind.None, -1 );
+		Engine.Set( command.AddComponent<SetCanvasBounds_OnlyX>(), "m_TargetPanels", new RectTransform[] { (RectTransform)group1, (RectTransform)group2, (RectTransform)group4 } );
 		// AutoButton は UI の登場後に panel へ移る。オートの表示は "AutoButton/Text"
 		SceneContents.UI( "panel", command.transform );
 		SceneContents.Text( "Text", SceneContents.UI( "AutoButton", command.transform ).transform );

@@ -70,6 +70,9 @@ public static class FieldSceneContent {
 	/// <summary> 主人公の移動速度 (1秒のワールド移動量) </summary>
 	const float PLAYER_SPEED = 1.2f;
 
+	/// <summary> 切り欠きのある画面で UI を下げる量 </summary>
+	const float SAFE_AREA_TOP = 88f;
+
 	public static void Build(){
 		FieldScene field = new GameObject( "FieldScene" ).AddComponent<FieldScene>();
 		Engine.Set( field, "sceneKind", UserScene.eSceneKind.Field );
@@ -144,6 +147,8 @@ public static class FieldSceneContent {
 		Engine.Set( field, "padCtrl", PadCanvas() );
 		Engine.Set( field, "PadChangeSprite", new Sprite[] { Resources.Load<Sprite>( "Texture/Field/pad_change_0" ), Resources.Load<Sprite>( "Texture/Field/pad_change_1" ) } );
 		Engine.Set( field, "ItemSpriteNonSelect", Resources.Load<Sprite>( "Texture/Field/item_non_select" ) );
+		// アイテムリストで選んで決定したアイテムをアイテムボタンに持つ (UserSelectItem)
+		Engine.Set( field, "IsItemCanSelect", true );
 		Engine.Set( field, "EncEffectImage", FieldCanvas() );
 		BigMapCanvas();
 		TitleBackCanvas();
@@ -250,19 +255,31 @@ public static class FieldSceneContent {
 	static Image FieldCanvas(){
 		Transform canvas = SceneContents.Canvas( eUIKind.Canvas_Field, null ).transform;
 
-		SceneContents.Button( "ItemMenu", canvas, eButtonUniquType.Filed_Menu );
+		// メニューと広告のボタンは点滅する (FieldScene.MenuButtonSetFlash)、メニューの文字は言語ごと
+		Transform menu = SceneContents.Button( "ItemMenu", canvas, eButtonUniquType.Filed_Menu, -1, eButtonType.Normal, true ).transform;
+		SceneContents.Text( "Text", menu ).gameObject.AddComponent<LocaleText>().LocaleTextList = new[] { "メニュー", "Menu", "菜单", "選單" };
 		SceneContents.Image( "Item", SceneContents.Button( "ItemButton", canvas, eButtonUniquType.Filed_Item ).transform );
 		SceneContents.Button( "PadChangeButton", canvas, eButtonUniquType.Filed_PadChange );
 		SceneContents.Button( "FrontCheckButton", canvas, eButtonUniquType.Filed_FrontCheck, -1, eButtonType.Normal, false, false );
 		SceneContents.Button( "GuideButton", canvas, eButtonUniquType.Field_Guide );
-		SceneContents.Button( "AdsButton", canvas, eButtonUniquType.Field_Ads );
-		SceneContents.Image( "adTime", SceneContents.UI( "AdsButton", SceneContents.UI( "panel", canvas ).transform ).transform, false );
+		SceneContents.Button( "AdsButton", canvas, eButtonUniquType.Field_Ads, -1, eButtonType.Normal, true );
+		GameObject panel = SceneContents.UI( "panel", canvas );
+		SceneContents.Image( "adTime", SceneContents.UI( "AdsButton", panel.transform ).transform, false );
+		// 端末の切り欠き: panel は安全領域に合わせ、★の数は安全領域の狭い端末で、章は iPhoneX 型の画面で下げる
+		Engine.Set( canvas.gameObject.AddComponent<SetCanvasBounds>(), "m_TargetPanels", new RectTransform[] { (RectTransform)panel.transform } );
 
 		SceneContents.Image( "SecondIcon", SceneContents.Image( "TimerIcon", canvas ).transform );
-		SceneContents.Text( "Text", SceneContents.UI( "StarCount", canvas ).transform );
+		GameObject starCount = SceneContents.UI( "StarCount", canvas );
+		SceneContents.Text( "Text", starCount.transform );
+		SafeAreaCorrect safeArea = starCount.AddComponent<SafeAreaCorrect>();
+		Engine.Set( safeArea, "m_UseAddPosition", true );
+		Engine.Set( safeArea, "m_AddPosition", new Vector2( 0, -SAFE_AREA_TOP ) );
 
 		// 章
 		GameObject chapter = SceneContents.UI( "Chapter", canvas );
+		iPhoneXCorrect iPhoneX = chapter.AddComponent<iPhoneXCorrect>();
+		Engine.Set( iPhoneX, "m_useAnchorPosY", true );
+		Engine.Set( iPhoneX, "m_anchorPosY", -SAFE_AREA_TOP );
 		chapter.AddComponent<CanvasGroup>();
 		ChapterWindow( chapter.transform );
 

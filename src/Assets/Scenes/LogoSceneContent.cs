@@ -156,8 +156,12 @@ public static class LogoSceneContent {
 		go.AddComponent<ConsumeCheckUI>();
 		Image window = SceneContents.Image( "Window", go.transform );
 		SceneContents.Text( "Text", window.transform );
-		SceneContents.Button( "Yes", window.transform, eButtonUniquType.None, -1, eButtonType.Yes );
-		SceneContents.Button( "No", window.transform, eButtonUniquType.None, -1, eButtonType.No );
+		// ボタンの文字は言語ごと (LocaleText)、はいは広告動画も頼む (ButtonAnimation.AdsStarButton、ConsumeCheckUI の広告)
+		ButtonController yes = SceneContents.Button( "Yes", window.transform, eButtonUniquType.None, -1, eButtonType.Yes, true );
+		Engine.Set( yes, "IsEntryFlash", false );
+		SceneContents.Text( "Text", yes.transform ).gameObject.AddComponent<LocaleText>().LocaleTextList = new[] { "はい", "Yes", "是", "是" };
+		Transform no = SceneContents.Button( "No", window.transform, eButtonUniquType.None, -1, eButtonType.No ).transform;
+		SceneContents.Text( "Text", no ).gameObject.AddComponent<LocaleText>().LocaleTextList = new[] { "いいえ", "No", "否", "否" };
 		return go;
 	}
 
@@ -176,7 +180,10 @@ public static class LogoSceneContent {
 		SceneContents.Text( "Count", window.transform );
 		SceneContents.Text( "Have", window.transform );
 
-		GameObject content = SceneContents.UI( "Content", SceneContents.Image( "ScrollView", go.transform ).transform );
+		// リストは BackWindow の上端から下へ並ぶ (ノードを押したタッチがリストの外にならない)
+		Image scrollView = SceneContents.Image( "ScrollView", go.transform );
+		scrollView.rectTransform.anchoredPosition = new Vector2( 320, 840 );
+		GameObject content = SceneContents.UI( "Content", scrollView.transform );
 		GameObject node = SceneContents.Button( "Node", content.transform, eButtonUniquType.None, -1, eButtonType.Normal, true ).gameObject;
 		node.GetComponent<RectTransform>().sizeDelta = new Vector2( 560, 80 );
 		ButtonAnimation nodeAnim = node.GetComponent<ButtonAnimation>();

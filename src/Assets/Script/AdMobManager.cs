@@ -42,6 +42,8 @@ public class AdMobManager : SingletonMonoBehaviour<AdMobManager>
 
     private void Start()
     {
+        CheckCanAdMob();
+        RequestInterstitial();
     }
 
     /// <summary>

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: Instantiate. Clones a GameObject hierarchy with its components' serialized
 // values (public or [SerializeField] fields, [Serializable] classes, arrays and lists deep-copied), and
-// points references to objects inside the cloned hierarchy at their clones, as Unity's serializer does.
+// points references to objects inside the cloned hierarchy at their clones, as Unity's serializer does (the
+// persistent calls of UnityEvents too; listeners added at run time are not cloned).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -119,6 +120,10 @@ namespace UnityEngine.StandIn
 				return true;
 			}
 			if (type.IsPrimitive || type.IsEnum || v is string || v is decimal) { return true; }
+			if (v is Events.UnityEventBase ev) {
+				result = ev.ClonePersistent(o => map.TryGetValue(o, out object mapped) ? (Object)mapped : o);
+				return true;
+			}
 			if (map.TryGetValue(v, out object done)) { result = done; return true; }
 			if (v is Array arr) {
 				Type et = type.GetElementType();

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine.UI selectables: Selectable, ColorBlock, Button, Slider, CanvasScaler): a
 // plain replacement written from the callers in src/. Values are kept; a click or pointer event that the host
-// delivers (UnityEngine.StandIn.Engine.Click) reaches Button.onClick when the button is interactable.
+// delivers (UnityEngine.StandIn.Engine.Click) reaches Button.onClick when the button is interactable, and a press
+// on a Slider sets the value at the pointer.
 using System;
 using UnityEngine.Events;
 
@@ -76,6 +77,17 @@ namespace UnityEngine.UI
 			}
 		}
 		public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
+
+		/// <summary>A press moves the handle to the pointer: the value at its place along the slider (left to right).</summary>
+		internal void PointerDown(Vector2 screenPoint)
+		{
+			if (!isActiveAndEnabled || !IsInteractable()) { return; }
+			var rect = (RectTransform)transform;
+			float width = rect.sizeDelta.x * transform.lossyScale.x;
+			if (width <= 0f) { return; }
+			float left = transform.position.x - rect.pivot.x * width;
+			value = Mathf.Lerp(m_MinValue, m_MaxValue, (screenPoint.x - left) / width);
+		}
 	}
 
 	public class CanvasScaler : EventSystems.UIBehaviour

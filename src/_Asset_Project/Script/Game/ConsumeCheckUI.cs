@@ -16,6 +16,9 @@ public class ConsumeCheckUI : MonoBehaviour
 	/// <summary> 使う値の種類 : 金貨 (OriginalGameData.IsCheckGameData の番号) </summary>
 	private const int VALUE_KIND_GOLD = 29;
 
+	/// <summary> 使う目的 : 広告動画を見て★を得る (フィールドの広告ボタン) </summary>
+	private const int ACTION_KIND_ADS = 6;
+
 	// ---------------------------------------
 
 	/// <summary>
@@ -45,7 +48,7 @@ public class ConsumeCheckUI : MonoBehaviour
 	/// 確認ウィンドウを開く
 	/// </summary>
 	/// <param name="_isEvent"> イベントからの確認 </param>
-	/// <param name="_actionKind"> 使う目的 0:宝箱 1:門 2:回復 3:会心 4:復活 5:獲得2倍 </param>
+	/// <param name="_actionKind"> 使う目的 0:宝箱 1:門 2:回復 3:会心 4:復活 5:獲得2倍 6:広告動画で★ </param>
 	/// <param name="_value"> 使う量 </param>
 	/// <param name="_valueKind"> 使う値の種類 29:金貨 31:★ </param>
 	/// <param name="_yes"> はいの時の処理 </param>
@@ -64,7 +67,7 @@ public class ConsumeCheckUI : MonoBehaviour
 		ui.InitButton();
 		ui.SetUIActive(UserUI.eUIKind.Canvas_HeroPoint, true);
 
-		string _text = LocaleTextNames.GetLocaleText(LocaleTextNames.BILL_USE_STAR_TREASURE_ID + ActionKind);
+		string _text = LocaleTextNames.GetLocaleText(ActionKind == ACTION_KIND_ADS ? LocaleTextNames.BILL_WATCH_VIDEO_ID : LocaleTextNames.BILL_USE_STAR_TREASURE_ID + ActionKind);
 		_text = _text.Replace("【数値】", Value.ToString())
 			.Replace("【通貨】", GetUnitText())
 			.Replace("【所持数値】", GetHaveValue().ToString());
@@ -136,6 +139,11 @@ public class ConsumeCheckUI : MonoBehaviour
 			if (YesAction != null)
 			{
 				YesAction();
+			}
+			// 広告動画は はい のボタンが端末に頼む (★は動画を見終わった知らせで増える)
+			if (ActionKind == ACTION_KIND_ADS)
+			{
+				this.transform.Find(YES_BUTTON_PATH).GetComponent<ButtonAnimation>().AdsStarButton();
 			}
 		}
 		else if (NoAction != null)

@@ -42,6 +42,10 @@ public class TitleScene : BaseScene {
 			return;
 		}
 		OnSceneChangeAfter();
+		// デバッグ画面を開いている間は止まる (FieldScene と同じ)
+		if( DebugController.Instance.IsCheckDebugProc() ) {
+			return;
+		}
 
 		if( TouchManager.Instance.GetTouch( TouchManager.eTouchState.Clicked )
 		||	HardKeyManager.Instance.GetInputKey( eHardKeyKind.A, eHardKeyInput.Down ) ) {
