@@ -136,7 +136,8 @@ public static class FieldSceneContent {
 		GameObject cameraObj = new GameObject( "Main Camera" );
 		cameraObj.tag = "MainCamera";
 		cameraObj.transform.position = new Vector3( 0f, 0f, -10f );
-		cameraObj.AddComponent<Camera>();
+		// シーンに保存された大きさ (BaseCamera がズームから決める値): 最初の Update より前にミニマップが GetCameraRect で測る
+		cameraObj.AddComponent<Camera>().orthographicSize = BaseCamera.INSCRIBED_VIRTUAL_HEIGHT / ( 2f * CAMERA_ZOOM ) / BaseCamera.PIXELS_PER_UNIT;
 		MoveCamera moveCamera = cameraObj.AddComponent<MoveCamera>();
 		moveCamera.Zoom = CAMERA_ZOOM;
 		moveCamera.TrakingSetting.TargetObject = player.transform;
