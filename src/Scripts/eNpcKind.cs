@@ -5,7 +5,5 @@ public enum eNpcKind
 {
 	Normal,		// 通常のキャラクター
 	Treasure,	// 宝箱
-	FieldItem,	// 落ちているアイテム
-	Gate,		// ゲート
 	Panel,		// パネル
 }

@@ -5,7 +5,6 @@ namespace UnityEngine
 {
 	public sealed class AudioClip : Object
 	{
-		public float length { get { return 0f; } }
 	}
 
 	public sealed class AudioSource : Behaviour
@@ -23,10 +22,6 @@ namespace UnityEngine
 		public bool mute { get { return m_Mute; } set { m_Mute = value; } }
 		public bool loop { get { return m_Loop; } set { m_Loop = value; } }
 		public bool playOnAwake { get { return m_PlayOnAwake; } set { m_PlayOnAwake = value; } }
-		public bool isPlaying
-		{
-			get { return m_Playing && m_Clip != null && isActiveAndEnabled && (m_Loop || Time.time - m_StartTime < m_Clip.length); }
-		}
 
 		public void Play() { PlayDelayed(0f); }
 		public void PlayDelayed(float delay)

@@ -14,7 +14,6 @@ namespace UnityEngine
 		internal Scene m_Scene;
 		Transform m_Transform;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, new Type[0]) { }
 		public GameObject(string name, params Type[] components)
 		{
@@ -32,7 +31,6 @@ namespace UnityEngine
 
 		public Transform transform { get { return m_Transform; } }
 		public GameObject gameObject { get { return this; } }
-		public Scene scene { get { return transform.root.gameObject.m_Scene; } }
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
 		public bool activeSelf { get { return m_ActiveSelf; } }
@@ -45,7 +43,6 @@ namespace UnityEngine
 				return true;
 			}
 		}
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		public void SetActive(bool value)
 		{
@@ -55,17 +52,13 @@ namespace UnityEngine
 			if (before != activeInHierarchy) { Engine.ActiveChanged(this, !before); }
 		}
 
-		internal void SetTransform(Transform t) { m_Transform = t; }
-
 		// ---- components
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type componentType)
 		{
 			foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true)) {
-				foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 }) {
-					if (t != null && GetComponent(t) == null) { AddComponent(t); }
-				}
+				if (GetComponent(req.m_Type0) == null) { AddComponent(req.m_Type0); }
 			}
 			if (typeof(Transform).IsAssignableFrom(componentType)) {
 				if (componentType == typeof(RectTransform) && !(m_Transform is RectTransform)) {
@@ -94,31 +87,15 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_Components) {
-				if (!c.m_Destroyed && c.GetType().Name == type) { return c; }
-			}
-			return null;
-		}
-		public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
 		public T[] GetComponents<T>() { return Collect<T>(false, false); }
-		public Component[] GetComponents(Type type) { return (Component[])Engine.ToArray(Collect(type, false, false), type); }
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool includeInactive)
 		{
 			T[] all = Collect<T>(true, includeInactive);
 			return all.Length > 0 ? all[0] : default(T);
 		}
-		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
-		public Component GetComponentInChildren(Type type, bool includeInactive)
-		{
-			List<Component> all = Collect(type, true, includeInactive);
-			return all.Count > 0 ? all[0] : null;
-		}
 		public T[] GetComponentsInChildren<T>() { return Collect<T>(true, false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return Collect<T>(true, includeInactive); }
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { result.Clear(); result.AddRange(Collect<T>(true, includeInactive)); }
 		public T GetComponentInParent<T>()
 		{
 			for (Transform t = m_Transform; t != null; t = t.parent) {
@@ -175,22 +152,6 @@ namespace UnityEngine
 				}
 			}
 			return null;
-		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			foreach (GameObject go in Engine.AllGameObjects()) {
-				if (go.activeInHierarchy && go.tag == tag) { return go; }
-			}
-			return null;
-		}
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			var list = new List<GameObject>();
-			foreach (GameObject go in Engine.AllGameObjects()) {
-				if (go.activeInHierarchy && go.tag == tag) { list.Add(go); }
-			}
-			return list.ToArray();
 		}
 	}
 }

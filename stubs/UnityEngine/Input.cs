@@ -88,10 +88,7 @@ namespace UnityEngine
 
 		// ---- buttons and axes (Input Manager names)
 
-		public static bool GetButton(string buttonName) { return s_Held.Contains(buttonName); }
 		public static bool GetButtonDown(string buttonName) { return s_Down.Contains(buttonName); }
-		public static bool GetButtonUp(string buttonName) { return s_Up.Contains(buttonName); }
-		public static float GetAxis(string axisName) { return s_Axes.TryGetValue(axisName, out float v) ? v : 0f; }
 		public static float GetAxisRaw(string axisName) { return s_Axes.TryGetValue(axisName, out float v) ? v : 0f; }
 
 		/// <summary>The host's pad: the key and axis commands come from it.</summary>

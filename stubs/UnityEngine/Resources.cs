@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using UnityEngine.StandIn;
 
 namespace UnityEngine
@@ -12,11 +11,8 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		readonly byte[] m_Bytes;
-		public TextAsset() : this(new byte[0]) { }
-		public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text)) { }
 		internal TextAsset(byte[] bytes) { m_Bytes = bytes; }
 		public byte[] bytes { get { return m_Bytes; } }
-		public string text { get { return Encoding.UTF8.GetString(m_Bytes); } }
 	}
 
 	public class Texture : Object
@@ -109,7 +105,5 @@ namespace UnityEngine
 		}
 
 		public static Object[] FindObjectsOfTypeAll(Type type) { return (Object[])Engine.ToArray(Engine.FindAll(type, true), type); }
-		public static T[] FindObjectsOfTypeAll<T>() where T : Object { return (T[])FindObjectsOfTypeAll(typeof(T)); }
-		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(null, SceneManagement.LoadSceneMode.Single) { m_IsDone = true, m_Progress = 1f }; }
 	}
 }

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine.SceneManagement): a plain replacement written from the callers in src/.
 // A scene's content comes from the builder the host registered under its name.
-using System;
 using System.Collections.Generic;
 using UnityEngine.StandIn;
 
@@ -16,10 +15,7 @@ namespace UnityEngine.SceneManagement
 		internal Scene(string name, int buildIndex) { m_Name = name; m_BuildIndex = buildIndex; }
 
 		public string name { get { return m_Name; } }
-		public string path { get { return "Assets/Scenes/" + m_Name + ".unity"; } }
 		public int buildIndex { get { return m_BuildIndex; } }
-		public bool isLoaded { get { return m_Name != null; } }
-		public bool IsValid() { return m_Name != null; }
 		public GameObject[] GetRootGameObjects()
 		{
 			var list = new List<GameObject>();
@@ -43,8 +39,6 @@ namespace UnityEngine.SceneManagement
 
 		public static Scene GetActiveScene() { return Engine.ActiveScene; }
 		public static void LoadScene(string sceneName) { Engine.RequestLoad(sceneName, LoadSceneMode.Single, false); }
-		public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.RequestLoad(sceneName, mode, false); }
 		public static AsyncOperation LoadSceneAsync(string sceneName) { return Engine.RequestLoad(sceneName, LoadSceneMode.Single, true); }
-		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return Engine.RequestLoad(sceneName, mode, true); }
 	}
 }

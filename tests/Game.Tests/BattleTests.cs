@@ -1,9 +1,9 @@
 using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
-using UserLibrary;
 using UserUI;
 using Xunit;
+using static Start;
 
 /// <summary>
 /// Jobs 9-12 as the Player runs them: walking in the start map's encounter areas (0: normal enemies at x 14..17,
@@ -11,46 +11,6 @@ using Xunit;
 /// damage, hit and level-up rules of OriginalGameData that they rest on.
 /// </summary>
 public class BattleTests {
-	const string AXIS_X = "L_Axis_X";
-	const string AXIS_Y = "L_Axis_Y";
-
-	static OriginalGameData Dt { get { return OriginalGameData.Instance; } }
-	static FieldScene Field { get { return SceneManager.Instance.GetScene<FieldScene>( UserScene.eSceneKind.Field ); } }
-	static BattleScene Battle { get { return SceneManager.Instance.GetScene<BattleScene>( UserScene.eSceneKind.Battle ); } }
-	static string ActiveScene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }
-
-	/// <summary>
-	/// A first start, key A on the title, until the start map takes input (the player at (4,4))
-	/// </summary>
-	static void ToField(){
-		Start.Game();
-		for( int i = 0; i < 600 && ActiveScene != "TitleScene"; i++ ){
-			Engine.Run( 1 );
-		}
-		Engine.Run( 30 );
-		Press( "A" );
-		WaitField();
-	}
-
-	static void WaitField(){
-		for( int i = 0; i < 900 && ( Field == null || SceneChangeManager.Instance.IsNowSceneChange ); i++ ){
-			Engine.Run( 1 );
-		}
-		Engine.Run( 60 );
-	}
-
-	static void Press( string _button ){
-		Engine.SetButton( _button, true );
-		Engine.Run( 1 );
-		Engine.SetButton( _button, false );
-		Engine.Run( 20 );
-	}
-
-	static (int x, int y) Tile(){
-		Vector3 pos = Field.MainPlayer.localPosition;
-		return ( (int)( pos.x / 0.24f ), (int)( -pos.y / 0.24f ) );
-	}
-
 	/// <summary>
 	/// From the start along the lane y=4 to (14,4), then up and down inside the area's rows until the battle
 	/// loads; returns the last tile walked on
@@ -79,55 +39,6 @@ public class BattleTests {
 		Engine.SetAxis( AXIS_Y, 0f );
 		Assert.Equal( "BattleScene", ActiveScene );
 		return tile;
-	}
-
-	static Button AttackButton { get { return UIManager.Instance.GetUIChild<Button>( eUIKind.Canvas_Battle_Command, "Group1/AttackButton" ); } }
-
-	/// <summary>
-	/// Until the commands take input (the battle's UI is in and the buttons are enabled)
-	/// </summary>
-	static void WaitCommand(){
-		Engine.Run( 2 );
-		for( int i = 0; i < 1500 && !AttackButton.interactable; i++ ){
-			Engine.Run( 1 );
-		}
-		Assert.True( AttackButton.interactable );
-	}
-
-	static void Click( eUIKind _kind, string _path ){
-		Assert.True( Engine.Click( UIManager.Instance.GetUIChild<Transform>( _kind, _path ).gameObject ) );
-		Engine.Run( 2 );
-	}
-
-	static bool IsActive( eUIKind _kind ){
-		return UIManager.Instance.IsUIActive( _kind );
-	}
-
-	/// <summary>
-	/// Attacks at every command until the canvas shows (the result or the game over)
-	/// </summary>
-	static void AttackUntil( eUIKind _kind ){
-		for( int i = 0; i < 6000 && !IsActive( _kind ); i++ ){
-			if( AttackButton.gameObject.activeInHierarchy && AttackButton.interactable ){
-				Click( eUIKind.Canvas_Battle_Command, "Group1/AttackButton" );
-			}
-			Engine.Run( 1 );
-		}
-		Assert.True( IsActive( _kind ) );
-	}
-
-	/// <summary>
-	/// The encounter as CharacterManager.CheckEncountArea makes it (the rule tests need a battle, not the walk)
-	/// </summary>
-	static void StartBattle( int _tableKey ){
-		ToField();
-		FieldScene field = Field;
-		field.SetEncount( true, false );
-		Assert.True( field.EncParent.GetComponentInChildren<EncountTable>().CheckEncount( _tableKey ) );
-		for( int i = 0; i < 600 && Battle == null; i++ ){
-			Engine.Run( 1 );
-		}
-		WaitCommand();
 	}
 
 	/// <summary>
@@ -192,7 +103,7 @@ public class BattleTests {
 		Engine.Run( 30 );
 
 		Assert.True( IsActive( eUIKind.Canvas_SystemMessage ) );
-		Assert.Equal( LocaleTextNames.GetLocaleText( 181 ), UIManager.Instance.GetUIChild<Text>( eUIKind.Canvas_SystemMessage, "Window/Text" ).text );
+		Assert.Equal( LocaleTextNames.GetLocaleText( 181 ), TextOf( eUIKind.Canvas_SystemMessage, "Window/Text" ) );
 		Assert.False( IsActive( eUIKind.Canvas_Battle_EscapeWindow ) );
 		Press( "A" );
 		Assert.False( IsActive( eUIKind.Canvas_SystemMessage ) );
@@ -211,11 +122,7 @@ public class BattleTests {
 
 		AttackUntil( eUIKind.Canvas_Battle_Result );
 		Assert.Equal( gold, Dt.UserGold );
-		for( int i = 0; i < 20 && ActiveScene != "FieldScene"; i++ ){
-			Press( "A" );
-			Engine.Run( 30 );
-		}
-		WaitField();
+		LeaveResult();
 
 		Assert.Equal( gold, Dt.UserGold );
 		Assert.Equal( 2, Dt.GetLevel( 0 ) );
@@ -239,12 +146,9 @@ public class BattleTests {
 		}
 
 		Click( eUIKind.Canvas_Battle_GameOver_Button, "BackButton" );
-		Assert.Equal( LocaleTextNames.GetLocaleText( 220 ), UIManager.Instance.GetUIChild<Text>( eUIKind.Canvas_Battle_GameOver_Button, "Check/Window/Message" ).text );
+		Assert.Equal( LocaleTextNames.GetLocaleText( 220 ), TextOf( eUIKind.Canvas_Battle_GameOver_Button, "Check/Window/Message" ) );
 		Click( eUIKind.Canvas_Battle_GameOver_Button, "Check/Window/Yes" );
-		for( int i = 0; i < 600 && ActiveScene != "TitleScene"; i++ ){
-			Engine.Run( 1 );
-		}
-		Assert.Equal( "TitleScene", ActiveScene );
+		RunUntil( () => ActiveScene == "TitleScene" );
 		Assert.Empty( Engine.Errors );
 	}
 
@@ -252,6 +156,7 @@ public class BattleTests {
 
 	[Fact]
 	public void TheDamageIsAttackSquaredOverDefensePlusOne_GuardDoublesTheDefense_ACriticalAttacksHalfAgainHarder(){
+		ToField();
 		StartBattle( 0 );
 		Dt.btAB[ 0 ][ 2 ] = 20;
 		Dt.btAB[ 1 ][ 3 ] = 10;
@@ -280,6 +185,7 @@ public class BattleTests {
 
 	[Fact]
 	public void AnAvoidingTargetIsMissed_AFullComboRateGivesASecondHitButNeverAThird(){
+		ToField();
 		StartBattle( 0 );
 		bool isCombo = false;
 

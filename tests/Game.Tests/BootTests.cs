@@ -2,23 +2,12 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
+using static Start;
 
 /// <summary>
 /// Jobs 1-3 as the Player runs them: the logo, the boot load in InitScene, the title, and into the field.
 /// </summary>
 public class BootTests {
-	static string ActiveScene(){
-		return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
-	}
-
-	/// <summary>
-	/// Runs until the title is up and has taken its setting after the load (InitScene's last step)
-	/// </summary>
-	static void RunToTitle(){
-		Engine.Run( 150 );
-		Assert.Equal( "TitleScene", ActiveScene() );
-	}
-
 	[Fact]
 	public void LogoFadesThenInitSceneLoadsThroughLoadingManager(){
 		Start.Game();
@@ -28,11 +17,11 @@ public class BootTests {
 
 		Engine.Run( 5 );
 		Assert.InRange( back.color.a, 0.01f, 0.99f );
-		Assert.Equal( "LogoScene", ActiveScene() );
+		Assert.Equal( "LogoScene", ActiveScene );
 
 		Engine.Run( 15 );
 		Assert.Equal( "InitScene", loaded );
-		Assert.Equal( "InitScene", ActiveScene() );
+		Assert.Equal( "InitScene", ActiveScene );
 		Assert.Null( GameObject.Find( "LogoScene" ) );
 		Assert.NotNull( GameObject.Find( "DontDestroyObject/Manager/LoadingManager" ) );
 		Assert.Empty( Engine.Errors );
@@ -40,10 +29,7 @@ public class BootTests {
 
 	[Fact]
 	public void BootReadsTheDataListsAndShowsTheTitleOnDefaults(){
-		Start.Game();
-		RunToTitle();
-
-		OriginalGameData dt = OriginalGameData.Instance;
+		OriginalGameData dt = Title();
 		Assert.Equal( "斬撃", dt.skillStr[ 0, 0 ] );
 		Assert.Equal( "ポーション", dt.itemStr[ 0, 0 ] );
 		Assert.Equal( LocaleManager.eLocaleLanguage.JP, LocaleManager.Instance.m_now_language );
@@ -60,16 +46,12 @@ public class BootTests {
 
 	[Fact]
 	public void KeyAOnTheTitleLoadsFieldSceneWithTheStartMap(){
-		Start.Game();
-		RunToTitle();
+		Title();
+		Press( "A" );
+		Engine.Run( 100 );
 
-		Engine.SetButton( "A", true );
-		Engine.Run( 1 );
-		Engine.SetButton( "A", false );
-		Engine.Run( 120 );
-
-		Assert.Equal( "FieldScene", ActiveScene() );
-		Assert.NotNull( SceneManager.Instance.GetScene<FieldScene>( UserScene.eSceneKind.Field ) );
+		Assert.Equal( "FieldScene", ActiveScene );
+		Assert.NotNull( Field );
 		// LoadingMapData ran to its end
 		Assert.False( SceneChangeManager.Instance.IsNowSceneChange );
 		Assert.Equal( InitSceneContent.START_MAP_ID, SceneChangeDataHold.Instance.MapID );
@@ -78,32 +60,25 @@ public class BootTests {
 
 	[Fact]
 	public void TheTitleStartsOnATapToo(){
-		Start.Game();
-		RunToTitle();
-
+		Title();
 		Engine.SetTouch( new Vector2( 320, 480 ) );
 		Engine.Run( 2 );
 		Engine.SetTouch( null );
 		Engine.Run( 120 );
-		Assert.Equal( "FieldScene", ActiveScene() );
+		Assert.Equal( "FieldScene", ActiveScene );
 		Assert.Empty( Engine.Errors );
 	}
 
 	[Fact]
 	public void BootReadsTheSaveFilesOfTheLastStart(){
-		Start.Game();
-		RunToTitle();
-		OriginalGameData dt = OriginalGameData.Instance;
+		OriginalGameData dt = Title();
 		dt.dataLocale[ 0 ] = (int)LocaleManager.eLocaleLanguage.EN;
 		dt.SaveGameData( true, 0, 1 );
 		dt.UserMapID = 1;
 		dt.UserGold = 120;
 		dt.SaveGameData( true, 1, 12 );
 
-		Start.Game( Start.DataDir );
-		RunToTitle();
-
-		dt = OriginalGameData.Instance;
+		dt = Title( Start.DataDir );
 		Assert.Equal( LocaleManager.eLocaleLanguage.EN, LocaleManager.Instance.m_now_language );
 		Assert.Equal( "Slash", dt.skillStr[ 0, 0 ] );
 		Assert.Equal( "Potion", dt.itemStr[ 0, 0 ] );
@@ -114,8 +89,7 @@ public class BootTests {
 
 	[Fact]
 	public void AnEffectWaitsThenPlaysOnceAndFreesItsView(){
-		Start.Game();
-		RunToTitle();
+		Title();
 		EffectManager eff = EffectManager.Instance;
 
 		int id = eff.CreateEffectDataList( 8, Vector2.zero, false, 0, 0, EffectManager.SCENE_KIND_ALL, false );

@@ -1,27 +1,14 @@
-using UnityEngine;
 using UnityEngine.StandIn;
-using UserLibrary;
 using Xunit;
+using static Start;
 
 /// <summary>
 /// The rules that the shipped data (ev_data) feeds: stats from growth and equipment, skill use limits.
 /// </summary>
 public class DataTests {
-	/// <summary>
-	/// Boots as the Player does, until InitScene has read the tables and the title is up.
-	/// </summary>
-	static OriginalGameData Boot(){
-		Start.Game();
-		for( int i = 0; i < 1200 && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != "TitleScene"; i += 10 ){
-			Engine.Run( 10 );
-		}
-		Assert.Equal( "TitleScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name );
-		return OriginalGameData.Instance;
-	}
-
 	[Fact]
 	public void StatsComeFromGrowthAndTheStartingEquipmentWhichIsAddedOnce(){
-		OriginalGameData dt = Boot();
+		OriginalGameData dt = Title();
 
 		// Allen Lv1: growth HP 40, AT 10, DF 6; Bronze Sword AT +5; Leather Armour DF +4, HP +10
 		Assert.Equal( 50, dt.CalcHP( 0 ) );
@@ -49,7 +36,7 @@ public class DataTests {
 
 	[Fact]
 	public void SkillUseIsLimitedByCountAndByCoolTimeAsItsFlagSays(){
-		OriginalGameData dt = Boot();
+		OriginalGameData dt = Title();
 		dt.dataParty[ 1 ] = 1;	// Lina: Heal, 3 times per battle
 		dt.GetLevel( 0 );
 		dt.GetLevel( 1 );

@@ -1,10 +1,10 @@
 using System.Text;
-using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 using UserLibrary;
 using UserUI;
 using Xunit;
+using static Start;
 
 /// <summary>
 /// The core's rules: the event interpreter with the message window, save data, language.
@@ -12,9 +12,8 @@ using Xunit;
 public class EventTests {
 	[Fact]
 	public void AScriptSetsFlagsJumpsByFlagCallsABlockAndTalksUntilTapped(){
-		FieldRuleTests.BootToField();
+		ToField();
 		GEvent evt = GEvent.Instance;
-		UIManager ui = UIManager.Instance;
 		// フラグは 256 以上 (2 バイトの上位が 0 でない)。位置・大きさ・ブロックは HpLib_GSystem.ConnectRead (ビッグエンディアン) で読む
 		EventScript.Write( "ev_ruletest", new[] { "Title", "Hello%rWorld%cPage2" }, ( "TEST", new[] {
 			new EventScript.Code().FlagOn( 290 ).Jump( 1, 290 ).FlagOn( 291 ).Finish(),
@@ -29,26 +28,24 @@ public class EventTests {
 		Assert.False( evt.CheckFlag( 290 ) );
 		Assert.False( evt.CheckFlag( 291 ) );
 		Assert.False( evt.CheckFlag( 293 ) );
-		Assert.Equal( "Title", ui.GetUIChild<Text>( eUIKind.Canvas_Talk, "Window/Title" ).text );
-		Assert.Equal( "Hello\nWorld", ui.GetUIChild<Text>( eUIKind.Canvas_Talk, "Window/Text" ).text );
+		Assert.Equal( "Title", TextOf( eUIKind.Canvas_Talk, "Window/Title" ) );
+		Assert.Equal( "Hello\nWorld", TalkText() );
 
 		// 会話はタップ (A) まで待つ
 		Engine.Run( 30 );
 		Assert.True( evt.IsPlayingEventer( "ev_ruletest", "TEST" ) );
-		FieldRuleTests.Press( "A" );
-		Engine.Run( 15 );
-		Assert.Equal( "Page2", ui.GetUIChild<Text>( eUIKind.Canvas_Talk, "Window/Text" ).text );
+		Press( "A" );
+		Assert.Equal( "Page2", TalkText() );
 		Assert.True( evt.IsPlayingEventer( "ev_ruletest", "TEST" ) );
-		FieldRuleTests.Press( "A" );
-		Engine.Run( 2 );
-		Assert.False( ui.IsUIActive( eUIKind.Canvas_Talk ) );
+		Press( "A" );
+		Assert.False( IsActive( eUIKind.Canvas_Talk ) );
 		Assert.False( evt.IsPlayingEventer( "ev_ruletest", "TEST" ) );
 		Assert.Empty( Engine.Errors );
 	}
 
 	[Fact]
 	public void SavedDataReadsBackTheSame_TheSystemFileWaitsForItsLoad(){
-		OriginalGameData dt = UiTests.BootToTitle();
+		OriginalGameData dt = Title();
 		dt.UserGold = 1234;
 		GEvent.Instance.ms_EV_EF_ON( 290 );
 		dt.dataParty[ 1 ] = 1;
@@ -99,7 +96,7 @@ public class EventTests {
 
 	[Fact]
 	public void ALanguageSwitchChangesEveryLocaleText_HiddenOnesToo(){
-		UiTests.BootToTitle();
+		Title();
 		Text shown = null;
 		Text hidden = null;
 		Engine.Build( () => {

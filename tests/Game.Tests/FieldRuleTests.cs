@@ -3,33 +3,13 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using UserLibrary;
 using Xunit;
+using static Start;
 
 /// <summary>
 /// The field rules beside FieldTests' jobs: a follower's path (on the village map of FieldSceneContent, row 4 walled
 /// from x = 19), an eventer's flag condition.
 /// </summary>
 public class FieldRuleTests {
-	/// <summary>
-	/// Boots, starts a new game from the title (key A) and waits until the village's start event is over.
-	/// </summary>
-	internal static MainPlayerController BootToField(){
-		UiTests.BootToTitle();
-		Press( "A" );
-		for( int i = 0; i < 600 && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != "FieldScene"; i++ ){
-			Engine.Run( 1 );
-		}
-		Engine.Run( 120 );
-		Assert.Equal( "FieldScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name );
-		return GameObject.Find( "MainPlayer" ).GetComponent<MainPlayerController>();
-	}
-
-	internal static void Press( string _button ){
-		Engine.SetButton( _button, true );
-		Engine.Run( 1 );
-		Engine.SetButton( _button, false );
-		Engine.Run( 1 );
-	}
-
 	/// <summary>
 	/// Holds an axis until the player sets off, then lets go: one tile.
 	/// </summary>
@@ -51,8 +31,8 @@ public class FieldRuleTests {
 
 	[Fact]
 	public void TheFollowerTakesTheLeadersPreviousTile_RoundACornerAndNotIntoAWall(){
-		MainPlayerController player = BootToField();
-		SceneManager.Instance.GetScene<FieldScene>( UserScene.eSceneKind.Field ).AddParty( 1 );
+		MainPlayerController player = ToField().MainPlayer.GetComponent<MainPlayerController>();
+		Field.AddParty( 1 );
 		Engine.Run( 2 );
 		SubPlayerController follower = Object.FindObjectOfType<SubPlayerController>();
 		AssertOn( 4, 4, player );
@@ -79,7 +59,7 @@ public class FieldRuleTests {
 
 	[Fact]
 	public void AnEventerPlaysOnlyWithItsFlagOnAndNoneOfItsOffFlags(){
-		UiTests.BootToTitle();
+		Title();
 		GEvent evt = GEvent.Instance;
 		EventScript.Write( "ev_ruletest_eventer", new string[ 0 ], ( "FLAGGED", new[] { new EventScript.Code().Finish() } ) );
 		EventerData data = new EventerData { EventFileName = "ev_ruletest_eventer", PlayEventName = "FLAGGED", IsFlag = true };

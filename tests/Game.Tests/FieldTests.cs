@@ -4,80 +4,13 @@ using UnityEngine.UI;
 using UserLibrary;
 using UserUI;
 using Xunit;
+using static Start;
 
 /// <summary>
 /// Jobs 4-8 and 17 as the Player runs them: on the start map (map 0, the player at (4,4) facing down) walk, talk,
 /// chest, gate, field item, floor panels, warp, minimap and route guide; then the rules they rest on.
 /// </summary>
 public class FieldTests {
-	const string AXIS_X = "L_Axis_X";
-	const string AXIS_Y = "L_Axis_Y";
-
-	static FieldScene Field { get { return SceneManager.Instance.GetScene<FieldScene>( UserScene.eSceneKind.Field ); } }
-
-	/// <summary>
-	/// Boots (a first start unless the game is already started on other save files), starts from the title with
-	/// key A, runs until the start map takes input
-	/// </summary>
-	static FieldScene ToField( bool _isFirstStart = true ){
-		if( _isFirstStart ){
-			Start.Game();
-		}
-		for( int i = 0; i < 600 && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != "TitleScene"; i++ ){
-			Engine.Run( 1 );
-		}
-		Engine.Run( 30 );
-		Press( "A" );
-		for( int i = 0; i < 600 && ( Field == null || SceneChangeManager.Instance.IsNowSceneChange ); i++ ){
-			Engine.Run( 1 );
-		}
-		Engine.Run( 60 );
-		Assert.Equal( (4, 4), Tile() );
-		return Field;
-	}
-
-	static void Press( string _button ){
-		Engine.SetButton( _button, true );
-		Engine.Run( 1 );
-		Engine.SetButton( _button, false );
-		Engine.Run( 20 );
-	}
-
-	static (int x, int y) Tile(){
-		Vector3 pos = Field.MainPlayer.localPosition;
-		return ( (int)( pos.x / 0.24f ), (int)( -pos.y / 0.24f ) );
-	}
-
-	/// <summary>
-	/// Holds the stick until the player has entered _tiles more tiles (or 300 frames when something stops it), then
-	/// lets go and lets the step end
-	/// </summary>
-	static void Walk( string _axis, float _value, int _tiles ){
-		var last = Tile();
-		Engine.SetAxis( _axis, _value );
-		for( int i = 0; i < 300 && _tiles > 0; i++ ){
-			Engine.Run( 1 );
-			if( Tile() != last ){
-				last = Tile();
-				_tiles--;
-			}
-		}
-		Engine.SetAxis( _axis, 0f );
-		Engine.Run( 30 );
-	}
-
-	/// <summary>
-	/// パッドの固定・非固定の切り替えボタン
-	/// </summary>
-	static void ClickPadChange(){
-		Assert.True( Engine.Click( UIManager.Instance.GetUIChild<Transform>( eUIKind.Canvas_Field, "PadChangeButton" ).gameObject ) );
-		Engine.Run( 2 );
-	}
-
-	static string TalkText(){
-		return UIManager.Instance.GetUIChild<Text>( eUIKind.Canvas_Talk, "Window/Text" ).text;
-	}
-
 	static bool IsTalking(){
 		return UIManager.Instance.GetUIChild<Transform>( eUIKind.Canvas_Talk, "Window" ).gameObject.activeInHierarchy;
 	}
@@ -118,7 +51,7 @@ public class FieldTests {
 	[Fact]
 	public void TouchesOnTheFixedPadWalkThePlayer(){
 		FieldScene field = ToField();
-		ClickPadChange();
+		Click( eUIKind.Canvas_Field, "PadChangeButton" );
 		Vector2 pad = ( (RectTransform)field.PadCtrl.transform ).anchoredPosition;
 
 		// パッドの右を押さえる
@@ -175,7 +108,7 @@ public class FieldTests {
 		Press( "A" );
 		Assert.Equal( 2, dt.GetItem( 0 ) );
 		Assert.True( dt.GetTreasure( 0 ) );
-		Assert.Contains( dt.itemStr[ 0, 0 ], UIManager.Instance.GetUIChild<Text>( eUIKind.Canvas_SystemMessage, "Window/Text" ).text );
+		Assert.Contains( dt.itemStr[ 0, 0 ], TextOf( eUIKind.Canvas_SystemMessage, "Window/Text" ) );
 
 		// 一つ目の A はメッセージを閉じる、二つ目はもう開かない
 		Press( "A" );
@@ -266,12 +199,12 @@ public class FieldTests {
 	[Fact]
 	public void TheFixedPadIsSavedAndTheNextStartLoadsTheFieldWithIt(){
 		ToField();
-		ClickPadChange();
+		Click( eUIKind.Canvas_Field, "PadChangeButton" );
 		Assert.True( OriginalGameData.Instance.SysPadFixed );
 
 		// 次の起動 (タイトルはキーで始める: まだ一度も触れていない)
-		Start.Game( Start.DataDir );
-		FieldScene field = ToField( false );
+		FieldScene field = ToField( Start.DataDir );
+		Assert.Equal( (4, 4), Tile() );
 		Assert.True( field.PadCtrl.PadOption.IsFixed );
 		Assert.True( UIManager.Instance.IsEventSystemEnable() );
 		Assert.Empty( Engine.Errors );
@@ -287,7 +220,7 @@ public class FieldTests {
 
 		Press( "A" );
 		Assert.Equal( LocaleTextNames.GetLocaleText( LocaleTextNames.FIELD_GATE_NON_OPEN_ID ),
-			UIManager.Instance.GetUIChild<Text>( eUIKind.Canvas_SystemMessage, "Window/Text" ).text );
+			TextOf( eUIKind.Canvas_SystemMessage, "Window/Text" ) );
 		Assert.True( gate.IsColl );
 
 		Press( "A" );

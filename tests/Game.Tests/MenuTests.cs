@@ -4,6 +4,7 @@ using UnityEngine.UI;
 using UserLibrary;
 using UserUI;
 using Xunit;
+using static Start;
 
 /// <summary>
 /// Jobs 13-16 and 21 as the Player runs them: the item and skill lists (a potion chosen in the field's item list, or in
@@ -11,46 +12,7 @@ using Xunit;
 /// clear; then the rules they rest on.
 /// </summary>
 public class MenuTests {
-	const string AXIS_X = "L_Axis_X";
-	const string AXIS_Y = "L_Axis_Y";
 	const int POTION = 0;
-
-	static OriginalGameData Dt { get { return OriginalGameData.Instance; } }
-	static FieldScene Field { get { return SceneManager.Instance.GetScene<FieldScene>( UserScene.eSceneKind.Field ); } }
-	static BattleScene Battle { get { return SceneManager.Instance.GetScene<BattleScene>( UserScene.eSceneKind.Battle ); } }
-	static string ActiveScene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }
-
-	/// <summary>
-	/// Boots (a first start unless told otherwise), key A on the title, until the map takes input
-	/// </summary>
-	static void ToField( bool _isFirstStart = true ){
-		if( _isFirstStart ){
-			Start.Game();
-		}
-		RunUntil( () => ActiveScene == "TitleScene" );
-		Engine.Run( 30 );
-		Press( "A" );
-		WaitField();
-	}
-
-	static void WaitField(){
-		RunUntil( () => Field != null && !SceneChangeManager.Instance.IsNowSceneChange );
-		Engine.Run( 60 );
-	}
-
-	static void RunUntil( System.Func<bool> _isDone, int _frames = 900 ){
-		for( int i = 0; i < _frames && !_isDone(); i++ ){
-			Engine.Run( 1 );
-		}
-		Assert.True( _isDone() );
-	}
-
-	static void Press( string _button ){
-		Engine.SetButton( _button, true );
-		Engine.Run( 1 );
-		Engine.SetButton( _button, false );
-		Engine.Run( 20 );
-	}
 
 	/// <summary> A touch (leaves the hard-key mode: B is then the device's back key) </summary>
 	static void Tap(){
@@ -60,61 +22,17 @@ public class MenuTests {
 		Engine.Run( 20 );
 	}
 
-	static void Click( GameObject _target ){
-		Assert.True( Engine.Click( _target ) );
-		Engine.Run( 2 );
-	}
-
-	static void Click( eUIKind _kind, string _path ){
-		Click( UIManager.Instance.GetUIChild<Transform>( _kind, _path ).gameObject );
-	}
-
-	static (int x, int y) Tile(){
-		Vector3 pos = Field.MainPlayer.localPosition;
-		return ( (int)( pos.x / 0.24f ), (int)( -pos.y / 0.24f ) );
-	}
-
-	/// <summary> Holds the stick until the player has entered _tiles more tiles, then lets the step end </summary>
-	static void Walk( string _axis, float _value, int _tiles ){
-		var last = Tile();
-		Engine.SetAxis( _axis, _value );
-		for( int i = 0; i < 300 && _tiles > 0; i++ ){
-			Engine.Run( 1 );
-			if( Tile() != last ){
-				last = Tile();
-				_tiles--;
-			}
-		}
-		Engine.SetAxis( _axis, 0f );
-		Engine.Run( 30 );
-	}
-
-	static string Text( eUIKind _kind, string _path ){
-		return UIManager.Instance.GetUIChild<Text>( _kind, _path ).text;
-	}
-
-	static bool IsActive( eUIKind _kind ){
-		return UIManager.Instance.IsUIActive( _kind );
-	}
-
-	/// <summary> A battle of the normal table as CharacterManager.CheckEncountArea starts it, until the commands take input </summary>
-	static void StartBattle(){
-		Field.SetEncount( true, false );
-		Assert.True( Field.EncParent.GetComponentInChildren<EncountTable>().CheckEncount( 0 ) );
-		RunUntil( () => Battle != null );
-		WaitCommand();
-	}
-
-	static Button AttackButton { get { return UIManager.Instance.GetUIChild<Button>( eUIKind.Canvas_Battle_Command, "Group1/AttackButton" ); } }
-
-	static void WaitCommand(){
-		Engine.Run( 2 );
-		RunUntil( () => AttackButton.interactable, 1500 );
-	}
-
 	/// <summary> The hero at level 5 (max HP 82), so that a potion's 50 HP is not cut at the max </summary>
 	static void LevelFive(){
 		Dt.dataChara[ 0 ][ (int)OriginalGameData.eCharaData.LEVEL ] = 5;
+	}
+
+	/// <summary> Key Start on the field, then the menu's config button </summary>
+	static void OpenConfig(){
+		Press( "Start" );
+		RunUntil( () => SceneManager.Instance.GetScene<MenuScene>( UserScene.eSceneKind.Menu ) != null && !SceneChangeManager.Instance.IsNowSceneChange );
+		Engine.Run( 30 );
+		Click( GameObject.Find( "Canvas/TopPage/ButtonSpace/ConfigButton" ) );
 	}
 
 	// ---------------------------------------- jobs
@@ -128,13 +46,13 @@ public class MenuTests {
 
 		Press( "X" );
 		Assert.True( IsActive( eUIKind.Canvas_List_Item ) );
-		Assert.Equal( Dt.itemStr[ POTION, 0 ], Text( eUIKind.Canvas_List_Item, "ScrollView/Content/Node0/Name" ) );
-		Assert.Equal( "2", Text( eUIKind.Canvas_List_Item, "ScrollView/Content/Node0/Count" ) );
+		Assert.Equal( Dt.itemStr[ POTION, 0 ], TextOf( eUIKind.Canvas_List_Item, "ScrollView/Content/Node0/Name" ) );
+		Assert.Equal( "2", TextOf( eUIKind.Canvas_List_Item, "ScrollView/Content/Node0/Count" ) );
 
 		// 最初のポーションが選ばれている: A で決定 -> アイテムボタンのアイテム -> マップの使用イベント
 		Press( "A" );
 		Assert.False( IsActive( eUIKind.Canvas_List_Item ) );
-		Assert.Equal( "ポーションを使った。HPが50回復した。", Text( eUIKind.Canvas_Talk, "Window/Text" ) );
+		Assert.Equal( "ポーションを使った。HPが50回復した。", TalkText() );
 		Assert.Equal( 60, Dt.GetPartyHP() );
 		Assert.Equal( 1, Dt.GetItem( POTION ) );
 		Assert.Equal( -1, Dt.UserSelectItem );
@@ -149,7 +67,7 @@ public class MenuTests {
 		ToField();
 		LevelFive();
 		Dt.dataItem[ POTION ] = 1;
-		StartBattle();
+		StartBattle( 0 );
 		Dt.btAB[ 0 ][ 0 ] = 10;
 
 		Click( eUIKind.Canvas_Battle_Command, "Group2/ItemButton" );
@@ -187,11 +105,11 @@ public class MenuTests {
 		Press( "A" );
 		Press( "A" );
 		Assert.True( IsActive( eUIKind.Canvas_Shop ) );
-		Assert.Equal( Dt.itemStr[ POTION, 0 ], Text( eUIKind.Canvas_Shop, "ScrollView/Content/Node0/Name" ) );
+		Assert.Equal( Dt.itemStr[ POTION, 0 ], TextOf( eUIKind.Canvas_Shop, "ScrollView/Content/Node0/Name" ) );
 
 		// 所持金 0: ポーション (10 G) は買えない
 		Press( "A" );
-		Assert.Equal( LocaleTextNames.GetLocaleText( 154 ), Text( eUIKind.Canvas_SystemMessage, "Window/Text" ) );
+		Assert.Equal( LocaleTextNames.GetLocaleText( 154 ), TextOf( eUIKind.Canvas_SystemMessage, "Window/Text" ) );
 		Assert.False( UIManager.Instance.GetUIChild<Transform>( eUIKind.Canvas_Shop, "Check" ).gameObject.activeSelf );
 		Press( "A" );
 
@@ -201,7 +119,7 @@ public class MenuTests {
 		Click( eUIKind.Canvas_Shop, "Button/Yes" );
 		Assert.Equal( 1, Dt.GetItem( POTION ) );
 		Assert.Equal( 15, Dt.UserGold );
-		Assert.Equal( LocaleTextNames.GetLocaleText( 147 ).Replace( "【所持金額】", "15" ), Text( eUIKind.Canvas_Shop, "Frame/Text" ) );
+		Assert.Equal( LocaleTextNames.GetLocaleText( 147 ).Replace( "【所持金額】", "15" ), TextOf( eUIKind.Canvas_Shop, "Frame/Text" ) );
 		Assert.Empty( Engine.Errors );
 	}
 
@@ -211,10 +129,7 @@ public class MenuTests {
 		Walk( AXIS_X, 1f, 2 );
 		var tile = Tile();
 
-		Press( "Start" );
-		RunUntil( () => SceneManager.Instance.GetScene<MenuScene>( UserScene.eSceneKind.Menu ) != null && !SceneChangeManager.Instance.IsNowSceneChange );
-		Engine.Run( 30 );
-		Click( GameObject.Find( "Canvas/TopPage/ButtonSpace/ConfigButton" ) );
+		OpenConfig();
 		Transform content = GameObject.Find( "Canvas/ConfigPage/Window/ScrollView/Viewport/Content" ).transform;
 		Assert.Equal( Dt.SysBgmVol, content.Find( "BgmVol/Slider" ).GetComponent<Slider>().value );
 
@@ -256,25 +171,15 @@ public class MenuTests {
 		Press( "A" );
 
 		// 勝って戻るとオートセーブ (ProcAutoSave)
-		StartBattle();
-		for( int i = 0; i < 6000 && !IsActive( eUIKind.Canvas_Battle_Result ); i++ ){
-			if( AttackButton.gameObject.activeInHierarchy && AttackButton.interactable ){
-				Click( AttackButton.gameObject );
-			}
-			Engine.Run( 1 );
-		}
-		for( int i = 0; i < 20 && ActiveScene != "FieldScene"; i++ ){
-			Press( "A" );
-			Engine.Run( 30 );
-		}
-		WaitField();
+		StartBattle( 0 );
+		AttackUntil( eUIKind.Canvas_Battle_Result );
+		LeaveResult();
 		int gold = Dt.UserGold;
 		Assert.Equal( 50 + Dt.enemyData[ Dt.TableEnemyID[ 0 ], 18 ], gold );
 		Assert.Equal( 3, Dt.GetItem( POTION ) );
 		Dt.UserGold = 999;	// セーブの後: 次の起動には残らない
 
-		Start.Game( Start.DataDir );
-		ToField( false );
+		ToField( Start.DataDir );
 		Assert.Equal( 0, Dt.UserMapID );
 		Assert.Equal( (9, 5), Tile() );
 		Assert.Equal( ( 0, -1 ), ( (int)Dt.dataParty[ 0 ], (int)Dt.dataParty[ 1 ] ) );
@@ -315,7 +220,7 @@ public class MenuTests {
 		ToField();
 		Press( "X" );
 		Assert.False( IsActive( eUIKind.Canvas_List_Item ) );
-		Assert.Equal( LocaleTextNames.GetLocaleText( 63 ), Text( eUIKind.Canvas_SystemMessage, "Window/Text" ) );
+		Assert.Equal( LocaleTextNames.GetLocaleText( 63 ), TextOf( eUIKind.Canvas_SystemMessage, "Window/Text" ) );
 		Assert.Empty( Engine.Errors );
 	}
 
@@ -352,7 +257,7 @@ public class MenuTests {
 		Engine.Run( 2 );
 		ScrollShopList list = UIManager.Instance.GetUIChild<ScrollShopList>( eUIKind.Canvas_Shop, "ScrollView/Content" );
 		Assert.Single( list.NodeList );
-		Assert.Equal( "5", Text( eUIKind.Canvas_Shop, "ScrollView/Content/Node0/Price" ) );
+		Assert.Equal( "5", TextOf( eUIKind.Canvas_Shop, "ScrollView/Content/Node0/Price" ) );
 
 		for( int sold = 1; sold <= 2; sold++ ){
 			Press( "A" );
@@ -368,10 +273,7 @@ public class MenuTests {
 		ToField();
 		Walk( AXIS_X, 1f, 2 );
 		Dt.UserGold = 77;
-		Press( "Start" );
-		RunUntil( () => SceneManager.Instance.GetScene<MenuScene>( UserScene.eSceneKind.Menu ) != null && !SceneChangeManager.Instance.IsNowSceneChange );
-		Engine.Run( 30 );
-		Click( GameObject.Find( "Canvas/TopPage/ButtonSpace/ConfigButton" ) );
+		OpenConfig();
 
 		// B は確認を閉じる
 		Click( GameObject.Find( "Canvas/ConfigPage/TitleButton" ) );
@@ -384,8 +286,7 @@ public class MenuTests {
 		Click( GameObject.Find( "Canvas/ConfigPage/CheckTitleBack/Yes" ) );
 		RunUntil( () => ActiveScene == "TitleScene" && !SceneChangeManager.Instance.IsNowSceneChange );
 
-		Start.Game( Start.DataDir );
-		ToField( false );
+		ToField( Start.DataDir );
 		Assert.Equal( 77, Dt.UserGold );
 		Assert.Equal( (6, 4), Tile() );
 		Assert.Empty( Engine.Errors );
@@ -397,7 +298,7 @@ public class MenuTests {
 		// 門の南 (12,16) に触れた時のイベント
 		GEvent.Instance.SetEventer( "ev_map_e", "CLEAR_0", UserScene.eSceneKind.Field );
 		Engine.Run( 30 );
-		Assert.Equal( "旅はここで終わる。遊んでくれてありがとう！", Text( eUIKind.Canvas_Talk, "Window/Text" ) );
+		Assert.Equal( "旅はここで終わる。遊んでくれてありがとう！", TalkText() );
 		Press( "A" );
 		Assert.True( Dt.SysGameClear );
 		Assert.True( IsActive( eUIKind.Canvas_Review ) );
@@ -410,8 +311,7 @@ public class MenuTests {
 		Click( eUIKind.Canvas_Review, "CheckWindow/Yes" );
 		RunUntil( () => ActiveScene == "TitleScene" && !SceneChangeManager.Instance.IsNowSceneChange );
 
-		Start.Game( Start.DataDir );
-		RunUntil( () => ActiveScene == "TitleScene" );
+		Title( Start.DataDir );
 		Assert.True( Dt.SysGameClear );
 		Assert.True( Dt.NewGamePlus );
 		Assert.Empty( Engine.Errors );

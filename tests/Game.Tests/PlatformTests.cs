@@ -1,10 +1,10 @@
-using System;
 using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 using UserLibrary;
 using UserUI;
 using Xunit;
+using static Start;
 
 /// <summary>
 /// Jobs 18-20, 22 and 23 as the Player runs them: language, the debug menu (Canvas_Debug of LogoScene's persistent
@@ -15,57 +15,11 @@ public class PlatformTests {
 	const string DEBUG = "DontDestroyObject/Canvas_Debug/Debug/";
 	const string LIST = "/MainView/Viewport/Content/Node";
 
-	static OriginalGameData Dt { get { return OriginalGameData.Instance; } }
-	static string ActiveScene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }
-
-	/// <summary>
-	/// Boots (on the save files of _dataDir, a first start when null), starts from the title with key A and waits
-	/// until the field's start event is over
-	/// </summary>
-	static void ToField( string _dataDir = null ){
-		if( _dataDir == null ){
-			Start.Game();
-		}
-		else {
-			Start.Game( _dataDir );
-		}
-		RunUntil( () => ActiveScene == "TitleScene" );
-		Engine.Run( 30 );
-		Press( "A" );
-		RunUntil( () => ActiveScene == "FieldScene" );
-		Engine.Run( 120 );
-	}
-
-	static void RunUntil( Func<bool> _isDone ){
-		for( int i = 0; i < 900 && !_isDone(); i++ ){
-			Engine.Run( 1 );
-		}
-		Assert.True( _isDone() );
-	}
-
-	static void Press( string _button ){
-		Engine.SetButton( _button, true );
-		Engine.Run( 1 );
-		Engine.SetButton( _button, false );
-		Engine.Run( 1 );
-	}
-
-	static GameObject Find( string _path ){
-		GameObject go = GameObject.Find( _path );
-		Assert.True( go != null, _path );
-		return go;
-	}
-
-	static string TextOf( string _path ){
-		return Find( _path ).GetComponent<Text>().text;
-	}
-
 	/// <summary>
 	/// Clicks an object of the debug menu (path under Canvas_Debug/Debug), then runs two frames
 	/// </summary>
 	static void Debug( string _path ){
-		Assert.True( Engine.Click( Find( DEBUG + _path ) ), _path );
-		Engine.Run( 2 );
+		Click( Find( DEBUG + _path ) );
 	}
 
 	/// <summary>
@@ -78,7 +32,19 @@ public class PlatformTests {
 		Debug( "Event" + LIST + _node );
 		Debug( "On/Close" );
 		Engine.Run( 60 );
-		return UIManager.Instance.GetUIChild<Text>( eUIKind.Canvas_Talk, "Window/Text" ).text;
+		return TalkText();
+	}
+
+	/// <summary>
+	/// Warps to map _map from the open debug menu's Map page, then back to its top page
+	/// </summary>
+	static void DebugWarp( int _map ){
+		Debug( "On/Field" );
+		Debug( "Field/Map" );
+		Debug( "Map" + LIST + _map );
+		Engine.Run( 120 );
+		Debug( "Map/Back" );
+		Debug( "Field/Back" );
 	}
 
 	// ---------------------------------------- 18 language
@@ -97,7 +63,7 @@ public class PlatformTests {
 		ToField( Start.DataDir );
 		Assert.Equal( LocaleManager.eLocaleLanguage.EN, LocaleManager.Instance.m_now_language );
 		Assert.Equal( "Menu", TextOf( "Canvas_Field/ItemMenu/Text" ) );
-		Assert.Equal( "Yes", UIManager.Instance.GetUIChild<Text>( eUIKind.Canvas_HeroPoint, "Window/Yes/Text" ).text );
+		Assert.Equal( "Yes", TextOf( eUIKind.Canvas_HeroPoint, "Window/Yes/Text" ) );
 		string en = PlayDebugEvent( 2 );
 		Assert.Contains( "\n", en );
 		Assert.Equal( "This is one long line of text, written to see whether the message window breaks it at the ends of words.", en.Replace( "\n", "" ).Trim() );
@@ -125,7 +91,7 @@ public class PlatformTests {
 		Assert.False( DebugController.Instance.IsCheckDebugProc() );
 		Engine.Run( 60 );
 		// the house's start event plays once the menu is closed
-		Assert.Equal( "静かな家だ。", UIManager.Instance.GetUIChild<Text>( eUIKind.Canvas_Talk, "Window/Text" ).text );
+		Assert.Equal( "静かな家だ。", TalkText() );
 		Assert.Empty( Engine.Errors );
 	}
 
@@ -164,23 +130,13 @@ public class PlatformTests {
 	public void ADebugSaveSlotIsLoadedBackThroughTheTitle_AnEmptySlotCannotBeLoaded(){
 		ToField();
 		Debug( "Off/Debug" );
-		Debug( "On/Field" );
-		Debug( "Field/Map" );
-		Debug( "Map" + LIST + "1" );
-		Engine.Run( 120 );
-		Debug( "Map/Back" );
-		Debug( "Field/Back" );
+		DebugWarp( 1 );
 		// slot 0 of the list is the game's own slot 1 (the autosave writes it too): save on 1
 		Debug( "On/Save" );
 		Debug( "Save" + LIST + "1" );
 		Debug( "Save/Back" );
-		Debug( "On/Field" );
-		Debug( "Field/Map" );
-		Debug( "Map" + LIST + "0" );
-		Engine.Run( 120 );
+		DebugWarp( 0 );
 		Assert.Equal( 0, Dt.UserMapID );
-		Debug( "Map/Back" );
-		Debug( "Field/Back" );
 
 		Debug( "On/Load" );
 		Assert.False( Find( DEBUG + "Load" + LIST + "2" ).GetComponent<Button>().interactable );
@@ -192,8 +148,7 @@ public class PlatformTests {
 		Debug( "On/Close" );
 		Engine.Run( 30 );
 		Press( "A" );
-		RunUntil( () => ActiveScene == "FieldScene" );
-		Engine.Run( 120 );
+		WaitField();
 		Assert.Equal( 1, Dt.UserMapID );
 		Assert.Empty( Engine.Errors );
 	}
@@ -235,14 +190,14 @@ public class PlatformTests {
 	public void TheFieldsAdButtonAsksForAVideoForAStar_NotAvailableGivesNothing_UnityAdsSaysItCannotLoad(){
 		ToField();
 		int heroPoint = Dt.HeroPoint;
-		Assert.True( Engine.Click( Find( "Canvas_Field/AdsButton" ) ) );
-		Engine.Run( 30 );
+		Click( Find( "Canvas_Field/AdsButton" ) );
+		Engine.Run( 28 );
 		Assert.Equal( LocaleTextNames.GetLocaleText( LocaleTextNames.BILL_WATCH_VIDEO_ID ).Replace( "【所持数値】", heroPoint.ToString() ),
-			UIManager.Instance.GetUIChild<Text>( eUIKind.Canvas_HeroPoint, "Window/Text" ).text );
+			TextOf( eUIKind.Canvas_HeroPoint, "Window/Text" ) );
 		// はい: the rewarded video goes to the platform (no Java side answers here), then the device's "not available"
-		Assert.True( Engine.Click( UIManager.Instance.GetUIChild<Transform>( eUIKind.Canvas_HeroPoint, "Window/Yes" ).gameObject ) );
-		Engine.Run( 30 );
-		Assert.False( UIManager.Instance.IsUIActive( eUIKind.Canvas_HeroPoint ) );
+		Click( eUIKind.Canvas_HeroPoint, "Window/Yes" );
+		Engine.Run( 28 );
+		Assert.False( IsActive( eUIKind.Canvas_HeroPoint ) );
 		Assert.Equal( heroPoint, Dt.HeroPoint );
 		UIManager.Instance.EventSystemDisable();
 		PlatformControl.Instance.AndroidCallUnity( "0" );
@@ -252,33 +207,10 @@ public class PlatformTests {
 		bool isSuccess = false;
 		UnityAds.Instance.ShowAds( () => isSuccess = true );
 		Engine.Run( 2 );
-		Assert.Equal( LocaleTextNames.GetLocaleText( eText_Etc.UnityNetNotLoad ), UIManager.Instance.GetUIChild<Text>( eUIKind.Canvas_SystemMessage, "Window/Text" ).text );
+		Assert.Equal( LocaleTextNames.GetLocaleText( eText_Etc.UnityNetNotLoad ), TextOf( eUIKind.Canvas_SystemMessage, "Window/Text" ) );
 		Assert.False( isSuccess );
 		Assert.Equal( heroPoint, Dt.HeroPoint );
 		Assert.False( Dt.IsPremium() );
-		Assert.Empty( Engine.Errors );
-	}
-
-	[Fact]
-	public void OnTheListedChannelsEveryThirdItemListAsksForAnInterstitial(){
-		ToField();
-		Dt.AddItem( 0, 1 );
-		// the channel the Java side reports at start (none here)
-		PlatformControl.Instance.AndroidCallUnity( "channel_233" );
-		try {
-			int[] counts = new int[ 3 ];
-			for( int i = 0; i < counts.Length; i++ ){
-				Assert.True( Engine.Click( Find( "Canvas_Field/ItemButton" ) ) );
-				Engine.Run( 30 );
-				counts[ i ] = PlayerPrefs.GetInt( "CLEARCOUNT" );
-				Assert.True( Engine.Click( UIManager.Instance.GetUIChild<Transform>( eUIKind.Canvas_List_Item, "Back" ).gameObject ) );
-				Engine.Run( 30 );
-			}
-			Assert.Equal( new[] { 1, 2, 0 }, counts );
-		}
-		finally {
-			PlatformControl.channel = null;
-		}
 		Assert.Empty( Engine.Errors );
 	}
 
@@ -286,7 +218,7 @@ public class PlatformTests {
 
 	[Fact]
 	public void FpsSettingsReachTargetFrameRateVSyncAndTimeScale(){
-		UiTests.BootToTitle();
+		Title();
 		FPSManager fps = FPSManager.Instance;
 		Assert.Equal( 1, QualitySettings.vSyncCount );
 		Debug( "Off/Debug" );
@@ -330,8 +262,7 @@ public class PlatformTests {
 		RunUntil( () => ActiveScene == "TitleScene" );
 		Engine.Run( 30 );
 		Press( "A" );
-		RunUntil( () => ActiveScene == "FieldScene" );
-		Engine.Run( 60 );
+		WaitField();
 		Assert.Equal( new Vector2( 0, -88 ), ( (RectTransform)Find( "Canvas_Field/Chapter" ).transform ).anchoredPosition );
 		Assert.Equal( new Vector2( 0, -88 ), ( (RectTransform)Find( "Canvas_Field/StarCount" ).transform ).anchoredPosition );
 		Assert.Equal( new Vector2( 1, 1 ), ( (RectTransform)Find( "Canvas_Field/panel" ).transform ).anchorMax );

@@ -4,27 +4,15 @@ using UnityEngine.StandIn;
 using UnityEngine.UI;
 using UserUI;
 using Xunit;
+using static Start;
 
 /// <summary>
 /// The UI rules the screens rest on, through LogoScene's persistent canvases: button events, yes/no, the item list, fades.
 /// </summary>
 public class UiTests {
-	/// <summary>
-	/// Boots as the Player does, until InitScene has read the data and the title is up.
-	/// </summary>
-	internal static OriginalGameData BootToTitle(){
-		Start.Game();
-		for( int i = 0; i < 600 && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != "TitleScene"; i++ ){
-			Engine.Run( 1 );
-		}
-		Engine.Run( 30 );
-		Assert.Equal( "TitleScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name );
-		return OriginalGameData.Instance;
-	}
-
 	[Fact]
 	public void AClickIsSeenOnceAndOnlyInItsFrame_YesAndNoAreToldApart(){
-		BootToTitle();
+		Title();
 		Object.FindObjectOfType<TitleScene>().enabled = false;	// the title takes any tap as its start
 		UIManager ui = UIManager.Instance;
 		ui.SetUIActive( eUIKind.Canvas_List_Item, true );
@@ -62,7 +50,7 @@ public class UiTests {
 
 	[Fact]
 	public void TheItemListHoldsWhatThePartyCarries_InBattleOnlyUsableItems(){
-		OriginalGameData dt = BootToTitle();
+		OriginalGameData dt = Title();
 		dt.dataItem[ 0 ] = 2;		// ポーション (戦闘で使える)
 		dt.dataItem[ 1 ] = 1;		// 古い鍵 (戦闘では使えない)
 		dt.dataItem[ 2 ] = 1;		// 銅の剣 (装備中の一本だけ)
@@ -93,7 +81,7 @@ public class UiTests {
 
 	[Fact]
 	public void AFadeEndsExactlyAtItsAlpha_ASetAlphaStopsACanvasFade(){
-		BootToTitle();
+		Title();
 		UIManager ui = UIManager.Instance;
 		FadeController fade = ui.GetUI<FadeController>( eUIKind.Canvas_Fade );
 		Image image = ui.GetUI<Image>( eUIKind.Canvas_Fade );

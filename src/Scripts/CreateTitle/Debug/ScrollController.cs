@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// スクロールリストの基底 (ScrollView の Content に付ける)
@@ -172,6 +173,17 @@ public class ScrollController : MonoBehaviour
 			Destroy(node.gameObject);
 		}
 		nodeList.Clear();
+	}
+
+	/// <summary>
+	/// ノードのボタンに選択番号 _id とハードキーの並び _index を入れ、子の Text "Name" に _name を出す
+	/// </summary>
+	protected void SetNodeButton(GameObject _obj, int _index, int _id, string _name)
+	{
+		ButtonAnimation btAnim = _obj.GetComponent<ButtonAnimation>();
+		btAnim.SelectNumber = _id;
+		btAnim.HardKeyGroupIndex = _index;
+		_obj.transform.Find("Name").GetComponent<Text>().text = _name;
 	}
 
 	/// <summary>

@@ -1,27 +1,19 @@
-using UnityEngine;
-
 /// <summary>
 /// 画面キャプチャの管理
 /// キャプチャできる端末が無いので、キャプチャは行わない
 /// </summary>
 public class CaptureManager : SingletonMonoBehaviour<CaptureManager>
 {
-	/// <summary>
-	/// キャプチャを受け付けるか
-	/// </summary>
-	private bool IsActive;
-
 	void Awake()
 	{
 		CheckInstance();
 	}
 
 	/// <summary>
-	/// キャプチャの受付の切り替え
+	/// キャプチャの受付の切り替え (行わない)
 	/// </summary>
 	public void SetActive(bool _isActive)
 	{
-		IsActive = _isActive;
 	}
 
 	/// <summary>

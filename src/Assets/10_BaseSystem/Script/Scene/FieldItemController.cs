@@ -19,16 +19,8 @@ public class FieldItemController : NonPlayerController
 	private int ItemID = -1;
 	[SerializeField]
 	private int ItemLength = 0;
-	[SerializeField]
-	private int AnimIndex = 0;
 
 	#region Method
-
-	protected override void Awake()
-	{
-		base.Awake();
-		NpcKind = eNpcKind.FieldItem;
-	}
 
 	public void CreateFieldItem(int _id, GEvent _evt)
 	{
@@ -36,13 +28,13 @@ public class FieldItemController : NonPlayerController
 
 		this.ItemID = (short)_evt.ReadEvent(2);
 		this.ItemLength = (short)_evt.ReadEvent(2);
-		this.AnimIndex = (short)_evt.ReadEvent(2);
+		int animIndex = (short)_evt.ReadEvent(2);
 
 		// 終端
 		_evt.ReadEvent(2);
 
 		DirectionalAnimation _anim = gameObject.GetComponent<DirectionalAnimation>();
-		_anim.AnimIndex = this.AnimIndex;
+		_anim.AnimIndex = animIndex;
 		_anim.AnimDirection = eAnimDir.Down;
 	}
 

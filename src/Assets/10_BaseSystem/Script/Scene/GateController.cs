@@ -71,12 +71,6 @@ public class GateController : NonPlayerController
 
 	#region Method
 
-	protected override void Awake()
-	{
-		base.Awake();
-		NpcKind = eNpcKind.Gate;
-	}
-
 	public void CreateGate(int _id, GEvent _evt)
 	{
 		this.GateID = _id;

@@ -35,9 +35,6 @@ public class MenuScene : BaseScene {
 	[SerializeField]
 	MenuSliderMethod	sliderMethod;
 
-	/// <summary> パーティのアニメーション </summary>
-	List<DirectionalAnimation>	animationList = new List<DirectionalAnimation>();
-
 	void Awake(){
 		sceneKind = UserScene.eSceneKind.Menu;
 		base.Init();
@@ -66,9 +63,8 @@ public class MenuScene : BaseScene {
 		UIManager.Instance.InitButton();
 	}
 
-	/// <summary> パーティのアニメーションを登録 </summary>
+	/// <summary> パーティのアニメーションを登録 (メニューには出さない) </summary>
 	public void SetAnimationList( DirectionalAnimation _anim ) {
-		animationList.Add( _anim );
 	}
 
 	void SetSlider( string _path, float _value, UnityAction<float> _action ) {

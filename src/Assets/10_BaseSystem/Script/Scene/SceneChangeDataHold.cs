@@ -75,7 +75,5 @@ public class SceneChangeDataHold : SingletonMonoBehaviour<SceneChangeDataHold>
 			Destroy(_t.gameObject);
 		}
 		holdList.Clear();
-		MapPrevData = null;
-		TileSetPrevData = null;
 	}
 }

@@ -51,12 +51,8 @@ public class ScrollShopList : ScrollController
 		OriginalGameData gameData = OriginalGameData.Instance;
 		int id = itemIDList[_index];
 
-		ButtonAnimation btAnim = _obj.GetComponent<ButtonAnimation>();
-		btAnim.SelectNumber = id;
-		btAnim.HardKeyGroupIndex = _index;
-
 		int price = gameData.itemData[id, isSell ? OriginalGameData.CONST_ITEMS_SELL : OriginalGameData.CONST_ITEMS_PRICE];
-		_obj.transform.Find("Name").GetComponent<Text>().text = gameData.itemStr[id, 0];
+		SetNodeButton(_obj, _index, id, gameData.itemStr[id, 0]);
 		_obj.transform.Find("Price").GetComponent<Text>().text = price.ToString();
 	}
 }

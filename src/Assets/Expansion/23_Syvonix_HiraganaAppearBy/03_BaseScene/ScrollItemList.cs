@@ -53,11 +53,7 @@ public class ScrollItemList : ScrollController
 		OriginalGameData gameData = OriginalGameData.Instance;
 		int id = itemIDList[_index];
 
-		ButtonAnimation btAnim = _obj.GetComponent<ButtonAnimation>();
-		btAnim.SelectNumber = id;
-		btAnim.HardKeyGroupIndex = _index;
-
-		_obj.transform.Find("Name").GetComponent<Text>().text = gameData.itemStr[id, 0];
+		SetNodeButton(_obj, _index, id, gameData.itemStr[id, 0]);
 		_obj.transform.Find("Count").GetComponent<Text>().text = gameData.GetItem(id).ToString();
 	}
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// パーティーキャラの習得スキルのリスト (OriginalGameData.btSK_PL)
@@ -44,11 +43,7 @@ public class ScrollSkillList : ScrollController
 		int skill = skillIndexList[_index];
 		int id = gameData.btSK_PL[partyIndex, skill, 0];
 
-		ButtonAnimation btAnim = _obj.GetComponent<ButtonAnimation>();
-		btAnim.SelectNumber = id;
-		btAnim.HardKeyGroupIndex = _index;
-
-		_obj.transform.Find("Name").GetComponent<Text>().text = gameData.skillStr[id, 0];
+		SetNodeButton(_obj, _index, id, gameData.skillStr[id, 0]);
 
 		// 戦闘中、今使えるスキル
 		bool isReady = IsBattle && IsSilence == false
