@@ -9,12 +9,7 @@ namespace GoogleMobileAds.Api
 	/// </summary>
 	public class InterstitialAd
 	{
-		/// <summary>Tests only: makes LoadAd succeed (never set by the game)</summary>
-		public static bool TestOnlyLoadSucceeds;
-
 		public event EventHandler<EventArgs> OnAdClosed;
-
-		private bool isLoaded;
 
 		public InterstitialAd(string _adUnitId)
 		{
@@ -22,27 +17,19 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd(AdRequest _request)
 		{
-			isLoaded = TestOnlyLoadSucceeds;
 		}
 
 		public bool IsLoaded()
 		{
-			return isLoaded;
+			return false;
 		}
 
-		/// <summary>
-		/// Shows a loaded ad; it is closed at once
-		/// </summary>
 		public void Show()
 		{
-			if (!isLoaded) { return; }
-			isLoaded = false;
-			if (OnAdClosed != null) { OnAdClosed(this, EventArgs.Empty); }
 		}
 
 		public void Destroy()
 		{
-			isLoaded = false;
 		}
 	}
 }

@@ -19,20 +19,16 @@ namespace UnityEngine.Advertisements
 
 	public static class Advertisement
 	{
-		/// <summary>Tests only: makes an ad ready and watched to the end (never set by the game)</summary>
-		public static bool TestOnlyAdsFinish;
-
 		public static bool IsReady()
 		{
-			return TestOnlyAdsFinish;
+			return false;
 		}
 
 		public static void Show(string _placementId, ShowOptions _showOptions)
 		{
-			ShowResult _result = TestOnlyAdsFinish ? ShowResult.Finished : ShowResult.Failed;
 			if (_showOptions != null && _showOptions.resultCallback != null)
 			{
-				_showOptions.resultCallback(_result);
+				_showOptions.resultCallback(ShowResult.Failed);
 			}
 		}
 	}
