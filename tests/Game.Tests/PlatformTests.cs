@@ -194,15 +194,11 @@ public class PlatformTests {
 		Engine.Run( 28 );
 		Assert.Equal( LocaleTextNames.GetLocaleText( LocaleTextNames.BILL_WATCH_VIDEO_ID ).Replace( "【所持数値】", heroPoint.ToString() ),
 			TextOf( eUIKind.Canvas_HeroPoint, "Window/Text" ) );
-		// はい: the rewarded video goes to the platform (no Java side answers here), then the device's "not available"
+		// はい: the rewarded video goes to the platform, whose Android side answers "0" (no ad)
 		Click( eUIKind.Canvas_HeroPoint, "Window/Yes" );
 		Engine.Run( 28 );
 		Assert.False( IsActive( eUIKind.Canvas_HeroPoint ) );
 		Assert.Equal( heroPoint, Dt.HeroPoint );
-		UIManager.Instance.EventSystemDisable();
-		PlatformControl.Instance.AndroidCallUnity( "0" );
-		Assert.Equal( heroPoint, Dt.HeroPoint );
-		Assert.True( UIManager.Instance.IsEventSystemEnable() );
 
 		bool isSuccess = false;
 		UnityAds.Instance.ShowAds( () => isSuccess = true );
@@ -211,6 +207,28 @@ public class PlatformTests {
 		Assert.False( isSuccess );
 		Assert.Equal( heroPoint, Dt.HeroPoint );
 		Assert.False( Dt.IsPremium() );
+		Assert.Empty( Engine.Errors );
+	}
+
+	[Fact]
+	public void TheResultsAdButtonAsksForAVideo_TheAndroidSidesNoAdEndsInTheNotAvailableBranch_NothingIsDoubled(){
+		ToField();
+		StartBattle( 0 );
+		AttackUntil( eUIKind.Canvas_Battle_Result );
+		Engine.Run( 120 );
+		int gold = Dt.UserGold;
+		int exp = Dt.dataChara[ 0 ][ 1 ];
+		GameObject adsButton = UIManager.Instance.GetUIChild<Transform>( eUIKind.Canvas_Battle_Result, "panel/Window/adsButton" ).gameObject;
+		// the answer comes on a later frame: input stays off until the not-available branch turns it on
+		Assert.True( Engine.Click( adsButton ) );
+		UIManager.Instance.EventSystemDisable();
+		Engine.Run( 2 );
+		Assert.True( UIManager.Instance.IsEventSystemEnable() );
+		Assert.True( adsButton.activeSelf );
+
+		LeaveResult();
+		Assert.Equal( gold, Dt.UserGold );
+		Assert.Equal( exp, Dt.dataChara[ 0 ][ 1 ] );
 		Assert.Empty( Engine.Errors );
 	}
 

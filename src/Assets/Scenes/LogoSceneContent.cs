@@ -239,6 +239,11 @@ public static class LogoSceneContent {
 		GameObject rect = SceneContents.UI( "Rect", SceneContents.UI( "Tips", window.transform ).transform );
 		rect.GetComponent<RectTransform>().sizeDelta = new Vector2( 560, 40 );
 		SceneContents.Text( "ScrollText", rect.transform ).gameObject.AddComponent<ScrollText>();
+
+		// 広告で結果を倍にするボタン (その知らせ SDKBattleRewardCallBack が panel/Window/adsButton を探す)
+		Transform adsWindow = SceneContents.UI( "Window", SceneContents.UI( "panel", go.transform ).transform ).transform;
+		ButtonAnimation ads = (ButtonAnimation)SceneContents.Button( "adsButton", adsWindow, eButtonUniquType.None, -1, eButtonType.Normal, true );
+		ads.GetComponent<Button>().onClick.AddListener( ads.AdsBattleRewardButton );
 		return go;
 	}
 
