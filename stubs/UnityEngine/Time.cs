@@ -50,11 +50,13 @@ namespace UnityEngine
 			}
 		}
 		public static int targetFrameRate { get; set; } = -1;
-		/// <summary>The device's language: GAME_LANGUAGE (a SystemLanguage name, e.g. English), else Japanese.</summary>
+		/// <summary>The device's language: GAME_LANGUAGE (a SystemLanguage name, e.g. English; a name not listed below is Unknown), else Japanese.</summary>
 		public static SystemLanguage systemLanguage
 		{
 			get {
-				return Enum.TryParse(Environment.GetEnvironmentVariable("GAME_LANGUAGE"), out SystemLanguage language) ? language : SystemLanguage.Japanese;
+				string name = Environment.GetEnvironmentVariable("GAME_LANGUAGE");
+				if (string.IsNullOrEmpty(name)) { return SystemLanguage.Japanese; }
+				return Enum.TryParse(name, out SystemLanguage language) ? language : SystemLanguage.Unknown;
 			}
 		}
 	}

@@ -124,7 +124,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void KeyStartOpensTheMenu_TheSlidersSetTheVolumesAndAlphas_BackReturnsToTheFieldAsItWas(){
+	public void KeyStartOpensTheMenu_TheSlidersSetTheVolumesAndAlphas_BackReturnsToTheFieldAsItWas_ARestartKeepsThem(){
 		ToField();
 		Walk( AXIS_X, 1f, 2 );
 		var tile = Tile();
@@ -150,6 +150,43 @@ public class MenuTests {
 		Assert.Equal( 0.5f, Field.PadCtrl.PadAlpha );
 		Walk( AXIS_X, 1f, 1 );
 		Assert.Equal( ( tile.x + 1, tile.y ), Tile() );
+		Assert.Empty( Engine.Errors );
+
+		// コンフィグを出た時のシステムセーブ
+		Title( Start.DataDir );
+		Assert.Equal( ( 0.2f, 0.3f, 0.4f, 0.5f ), ( Dt.SysBgmVol, Dt.SysSeVol, Dt.SysMapAlpha, Dt.SysPadAlpha ) );
+	}
+
+	[Fact]
+	public void TheConfigsLanguageSelectAsksFirst_YesSwitchesTheTextsAndTheNextTalkToEnglish_ARestartKeepsIt(){
+		ToField();
+		OpenConfig();
+		Click( Find( "Canvas/ConfigPage/Window/ButtonSpace/Language" ) );
+		Click( Find( "Canvas/ConfigPage/LanguageSelect/EN" ) );
+		Assert.Equal( LocaleTextNames.GetLocaleText( LocaleTextNames.LAN_EN_CHECK_ID ), TextOf( "Canvas/ConfigPage/LanguageSelect/CheckWindow/Window/Text" ) );
+		// キャンセルは何も変えない
+		Click( Find( "Canvas/ConfigPage/LanguageSelect/CheckWindow/Window/No" ) );
+		Assert.Null( GameObject.Find( "Canvas/ConfigPage/LanguageSelect/CheckWindow" ) );
+		Assert.Equal( LocaleManager.eLocaleLanguage.JP, LocaleManager.Instance.m_now_language );
+
+		Click( Find( "Canvas/ConfigPage/LanguageSelect/EN" ) );
+		Click( Find( "Canvas/ConfigPage/LanguageSelect/CheckWindow/Window/Yes" ) );
+		Assert.Null( GameObject.Find( "Canvas/ConfigPage/LanguageSelect" ) );
+		// 残っている画面の文字も変わる
+		Assert.Equal( "Yes", TextOf( eUIKind.Canvas_HeroPoint, "Window/Yes/Text" ) );
+		Press( "B" );
+		Press( "B" );
+		WaitField();
+		Assert.Equal( "Menu", TextOf( "Canvas_Field/ItemMenu/Text" ) );
+		// リナ (4,1) と話す
+		Walk( AXIS_Y, 1f, 3 );
+		Press( "A" );
+		Assert.Equal( "Hello, traveller.", TalkText().Trim() );
+
+		// 次の起動は端末の言語 (GAME_LANGUAGE なし: 日本語) ではなく選んだ英語
+		ToField( Start.DataDir );
+		Assert.Equal( LocaleManager.eLocaleLanguage.EN, LocaleManager.Instance.m_now_language );
+		Assert.Equal( "Menu", TextOf( "Canvas_Field/ItemMenu/Text" ) );
 		Assert.Empty( Engine.Errors );
 	}
 

@@ -1,6 +1,6 @@
 // Scene content in code for MenuScene: the MenuScene object with its slider methods, the top page (back, config) and
-// the config page (the BGM, SE, minimap and pad alpha sliders at MenuSceneHeader's paths, back, back to the title and
-// its check).
+// the config page (the BGM, SE, minimap and pad alpha sliders at MenuSceneHeader's paths, the language button and its
+// select page with the check window, back, back to the title and its check).
 using MenuSceneHeader;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -28,12 +28,38 @@ public static class MenuSceneContent {
 		foreach( string name in new string[] { "BgmVol", "SeVol", "MapAlpha", "PadAlpha" } ){
 			SceneContents.UI( "Slider", SceneContents.UI( name, content ).transform ).AddComponent<Slider>();
 		}
+		Transform language = SceneContents.Button( "Language", SceneContents.UI( "ButtonSpace", config.Find( "Window" ) ).transform, eButtonUniquType.None, MenuScene.HK_CONFIG_LANGUAGE ).transform;
+		Text( "Text", language, LocaleTextNames.LAN_BTN_ID );
 		SceneContents.Button( "BackButton", config, eButtonUniquType.Back );
 		SceneContents.Button( "TitleButton", config, eButtonUniquType.None, MSH.HK_CONFIG_TITLE_BACK );
 		Transform check = SceneContents.Image( MSH.CHECK_TITLE_PATH, config, false ).transform;
 		SceneContents.Button( "Yes", check, eButtonUniquType.None, -1, eButtonType.Yes );
 		SceneContents.Button( "No", check, eButtonUniquType.None, -1, eButtonType.No );
 		Engine.Set( menu, "configPage", config.gameObject );
+
+		// 言語選択: 言語ごとのボタン (選択番号は eLocaleLanguage)、戻る、確認 (文は MenuScene が入れる)
+		Transform select = SceneContents.Image( MSH.LANGUAGE_SELECT_PATH, config, false ).transform;
+		Text( "Title", select, LocaleTextNames.LAN_SEL_ID );
+		int[] names = { LocaleTextNames.LAN_JPN_ID, LocaleTextNames.LAN_EN_ID, LocaleTextNames.LAN_CN_ID, LocaleTextNames.LAN_TW_ID };
+		for( int i = 0; i < names.Length; i++ ){
+			Text( "Text", SceneContents.Button( ( (eLocaleLanguage)i ).ToString(), select, eButtonUniquType.None, i ).transform, names[ i ] );
+		}
+		SceneContents.Button( "BackButton", select, eButtonUniquType.Back );
+		Transform window = SceneContents.UI( "Window", SceneContents.Image( "CheckWindow", select, false ).transform ).transform;
+		SceneContents.Text( "Text", window );
+		Text( "Text", SceneContents.Button( "Yes", window, eButtonUniquType.None, -1, eButtonType.Yes ).transform, LocaleTextNames.LAN_CHANGE_YES_ID );
+		Text( "Text", SceneContents.Button( "No", window, eButtonUniquType.None, -1, eButtonType.No ).transform, LocaleTextNames.LAN_CHANGE_NO_ID );
+	}
+
+	/// <summary>
+	/// LocaleTextNames の文を言語ごとに持つテキスト (LocaleText: 言語の切り替えで変わる)
+	/// </summary>
+	static void Text( string _name, Transform _parent, int _id ){
+		string[] texts = new string[ 4 ];
+		for( int i = 0; i < texts.Length; i++ ){
+			texts[ i ] = LocaleTextNames.GetLocaleText( _id, (eLocaleLanguage)i );
+		}
+		SceneContents.Text( _name, _parent ).gameObject.AddComponent<LocaleText>().LocaleTextList = texts;
 	}
 
 	/// <summary>

@@ -64,6 +64,20 @@ public class LocaleManager : SingletonMonoBehaviour<LocaleManager>
 	}
 
 	/// <summary>
+	/// 言語の変更 (メニューの言語選択)
+	/// システムセーブの言語データに残し、シーン上の表示とこれから読むイベントの文字列を変える
+	/// </summary>
+	public void ChangeLanguage(eLocaleLanguage _e)
+	{
+		OriginalGameData dt = OriginalGameData.Instance;
+
+		m_now_language = _e;
+		dt.dataLocale[0] = (int)_e;
+		dt.SaveGameData(true, 0, 1);
+		NowSceneAllUpdate(_e);
+	}
+
+	/// <summary>
 	/// シーン上の全ての LocaleInterface を指定の言語に変更する(非アクティブも含む)
 	/// </summary>
 	public static void NowSceneAllUpdate(eLocaleLanguage _e)

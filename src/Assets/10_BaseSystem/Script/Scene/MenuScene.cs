@@ -8,20 +8,28 @@ using MenuSceneHeader;
 /// <summary>
 /// メニューシーン
 /// トップ : 戻るでフィールドへ、コンフィグボタンでコンフィグへ
-/// コンフィグ : 音量・透明度のスライダー、タイトルへ戻る
+/// コンフィグ : 音量・透明度のスライダー、言語選択、タイトルへ戻る (コンフィグを出る時に設定をシステムセーブ)
 /// </summary>
 public class MenuScene : BaseScene {
 
-	const int	EX_INT_LEN = 2;
+	const int	EX_INT_LEN = 3;
 	const int	EX_FLOAT_LEN = 0;
 	const int	EX_STR_LEN = 0;
-	const int	EX_IS_LEN = 2;
+	const int	EX_IS_LEN = 3;
 
 	const int	I_TURN_STATE = 0;
 	const int	I_CHANGE_SCENE_KIND = 1;	// 切り替え先のシーン
+	const int	I_LANGUAGE_CHECK = 2;		// 確認中の言語 (-1 で確認なし)
 
 	const int	IS_LOADING = 0;			// シーン切り替え中
 	const int	IS_TITLE_CHECK = 1;		// タイトルへ戻る確認中
+	const int	IS_LANGUAGE_SELECT = 2;	// 言語選択中
+
+	/// <summary> コンフィグの言語ボタンの選択番号 (言語選択のボタンは eLocaleLanguage の値) </summary>
+	public const int	HK_CONFIG_LANGUAGE = 4;
+
+	/// <summary> 言語ごとの確認の文 (eLocaleLanguage 順) </summary>
+	static readonly int[]	LANGUAGE_CHECK_ID = { LocaleTextNames.LAN_JPN_CHECK_ID, LocaleTextNames.LAN_EN_CHECK_ID, LocaleTextNames.LAN_CN_CHECK_ID, LocaleTextNames.LAN_TW_CHECK_ID };
 
 	/// <summary> トップページ </summary>
 	[SerializeField]
@@ -59,6 +67,7 @@ public class MenuScene : BaseScene {
 		SetSlider( MSH.DC_PAD_ALPHA, dt.SysPadAlpha, sliderMethod.PadAlphaChange );
 
 		SetTitleCheck( false );
+		SetLanguageSelect( false );
 		ChangeTurn( MSH.TURN_TOP );
 		UIManager.Instance.InitButton();
 	}
@@ -113,6 +122,7 @@ public class MenuScene : BaseScene {
 	void TurnConfig() {
 		UIManager			ui = UIManager.Instance;
 		HardKeyManager		hardKey = HardKeyManager.Instance;
+		OriginalGameData	dt = SingletonMonoBehaviour<OriginalGameData>.Instance;
 
 		// タイトルへ戻る確認
 		if( isEx[IS_TITLE_CHECK] ) {
@@ -125,6 +135,7 @@ public class MenuScene : BaseScene {
 			}
 			if( m_isCheck || ui.IsButtonEventYesNo( ref m_isYes ) ) {
 				if( m_isYes ) {
+					dt.SaveGameData( true, 0, 0 );
 					SetChangeScene( UserScene.eSceneKind.Title );
 				}
 				else {
@@ -133,16 +144,61 @@ public class MenuScene : BaseScene {
 			}
 			return;
 		}
+		if( isEx[IS_LANGUAGE_SELECT] ) {
+			TurnLanguage();
+			return;
+		}
 
 		UserUI.eButtonUniquType	m_unique = ui.GetButtonEventUnique();
 		int					m_select = ui.GetButtonEventSelect();
 
 		if( m_unique == UserUI.eButtonUniquType.Back || hardKey.GetInputKey( eHardKeyKind.B, eHardKeyInput.Down ) ) {
+			dt.SaveGameData( true, 0, 0 );
 			ChangeTurn( MSH.TURN_TOP );
 			return;
 		}
 		if( m_select == MSH.HK_CONFIG_TITLE_BACK ) {
 			SetTitleCheck( true );
+		}
+		if( m_select == HK_CONFIG_LANGUAGE ) {
+			SetLanguageSelect( true );
+		}
+	}
+
+	/// <summary> 言語選択 : 言語を選ぶと確認、はいで進行を保存して言語を変える </summary>
+	void TurnLanguage() {
+		UIManager			ui = UIManager.Instance;
+		HardKeyManager		hardKey = HardKeyManager.Instance;
+		UserUI.eButtonUniquType	m_unique = ui.GetButtonEventUnique();
+		int					m_select = ui.GetButtonEventSelect();
+		bool				m_isB = hardKey.GetInputKey( eHardKeyKind.B, eHardKeyInput.Down );
+
+		// 言語を変える確認
+		if( exData[I_LANGUAGE_CHECK] >= 0 ) {
+			bool	m_isYes = false;
+			if( m_isB ) {
+				hardKey.SetInputKeyDelay();
+				SetLanguageCheck( -1 );
+			}
+			else if( ui.IsButtonEventYesNo( ref m_isYes ) ) {
+				if( m_isYes ) {
+					SingletonMonoBehaviour<OriginalGameData>.Instance.SaveGameData( true, 1, 12 );
+					SingletonMonoBehaviour<LocaleManager>.Instance.ChangeLanguage( (eLocaleLanguage)exData[I_LANGUAGE_CHECK] );
+					SetLanguageSelect( false );
+				}
+				else {
+					SetLanguageCheck( -1 );
+				}
+			}
+			return;
+		}
+
+		if( m_unique == UserUI.eButtonUniquType.Back || m_isB ) {
+			SetLanguageSelect( false );
+			return;
+		}
+		if( m_select >= 0 && m_select < LANGUAGE_CHECK_ID.Length ) {
+			SetLanguageCheck( m_select );
 		}
 	}
 
@@ -150,6 +206,22 @@ public class MenuScene : BaseScene {
 	void SetTitleCheck( bool _isActive ) {
 		isEx[IS_TITLE_CHECK] = _isActive;
 		configPage.transform.Find( MSH.CHECK_TITLE_PATH ).gameObject.SetActive( _isActive );
+	}
+
+	/// <summary> 言語選択ページ (閉じる時は確認ウィンドウも) </summary>
+	void SetLanguageSelect( bool _isActive ) {
+		isEx[IS_LANGUAGE_SELECT] = _isActive;
+		configPage.transform.Find( MSH.LANGUAGE_SELECT_PATH ).gameObject.SetActive( _isActive );
+		SetLanguageCheck( -1 );
+	}
+
+	/// <summary> 言語を変える確認ウィンドウ、その言語の確認の文 (-1 で閉じる) </summary>
+	void SetLanguageCheck( int _language ) {
+		exData[I_LANGUAGE_CHECK] = _language;
+		configPage.transform.Find( MSH.LANGUAGE_CHECK_PATH ).gameObject.SetActive( _language >= 0 );
+		if( _language >= 0 ) {
+			configPage.transform.Find( MSH.LANGUAGE_CHECK_TEXT_PATH ).GetComponent<Text>().text = LocaleTextNames.GetLocaleText( LANGUAGE_CHECK_ID[_language] );
+		}
 	}
 
 	// ---------------------------------------
