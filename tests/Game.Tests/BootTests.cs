@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
+using UserLibrary;
 using Xunit;
 using static Start;
 
@@ -59,13 +60,37 @@ public class BootTests {
 	}
 
 	[Fact]
-	public void TheTitleStartsOnATapToo(){
-		Title();
-		Engine.SetTouch( new Vector2( 320, 480 ) );
-		Engine.Run( 2 );
-		Engine.SetTouch( null );
-		Engine.Run( 120 );
-		Assert.Equal( "FieldScene", ActiveScene );
+	public void AfterASaveNewGameAsksTwice_NoKeepsTheSave_YesYesStartsCleanOnTheStartMap(){
+		ToField();
+		Walk( AXIS_X, 1f, 2 );
+		Dt.dataParty[ 1 ] = 1;
+		Dt.dataItem[ 0 ] = 3;
+		Dt.UserGold = 40;
+		GEvent.Instance.ms_EV_EF_ON( 301 );
+		Dt.ProcAutoSave( -1 );
+
+		Title( Start.DataDir );
+		Assert.Equal( LocaleTextNames.GetLocaleText( LocaleTextNames.TITLE_CMD_CONTINUE_ID ), TextOf( "Canvas/Command/Continue/Text" ) );
+		Assert.Null( GameObject.Find( "Canvas/Command/Transfor" ) );
+		Click( Find( "Canvas/Command/NewGame" ) );
+		Assert.Equal( LocaleTextNames.GetLocaleText( LocaleTextNames.TITLE_NEWGAME_CHECK_ID ), TextOf( "Canvas/Check/Text" ) );
+		Click( Find( "Canvas/Check/No" ) );
+		Assert.Null( GameObject.Find( "Canvas/Check" ) );
+		Assert.Equal( ( 1, 40 ), ( (int)Dt.dataParty[ 1 ], Dt.UserGold ) );
+
+		Click( Find( "Canvas/Command/NewGame" ) );
+		Click( Find( "Canvas/Check/Yes" ) );
+		Assert.Equal( LocaleTextNames.GetLocaleText( LocaleTextNames.TITLE_NEWGAME_CHECK_2_ID ), TextOf( "Canvas/Check/Text" ) );
+		Click( Find( "Canvas/Check/Yes" ) );
+		WaitField();
+		Assert.Equal( InitSceneContent.START_MAP_ID, Dt.UserMapID );
+		Assert.Equal( (4, 4), Tile() );
+		Assert.Equal( ( -1, 0, 0 ), ( (int)Dt.dataParty[ 1 ], Dt.GetItem( 0 ), Dt.UserGold ) );
+		Assert.False( GEvent.Instance.CheckFlag( 301 ) );
+
+		// 前のセーブは消えている
+		Title( Start.DataDir );
+		Assert.Equal( ( -1, 0 ), ( (int)Dt.dataParty[ 1 ], Dt.UserGold ) );
 		Assert.Empty( Engine.Errors );
 	}
 

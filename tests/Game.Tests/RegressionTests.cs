@@ -25,4 +25,22 @@ public class RegressionTests {
 		Assert.Equal( Field.MainPlayer.position.x, camera.transform.position.x, 3 );
 		Assert.Empty( Engine.Errors );
 	}
+
+	/// <summary>
+	/// The map change's own autosave (FieldScene.LoadingMapData) is refused while the warp's event still counts as
+	/// playing: the load must start only after the field has run once more.
+	/// </summary>
+	[Fact]
+	public void AContinueAfterAWarpStartsOnTheNewMap(){
+		ToField();
+		Walk( AXIS_X, -1f, 3 );
+		Walk( AXIS_Y, 1f, 3 );
+		Engine.Run( 120 );
+		Assert.Equal( 1, Dt.UserMapID );
+
+		ToField( Start.DataDir );
+		Assert.Equal( 1, Dt.UserMapID );
+		Assert.Equal( (5, 7), Tile() );
+		Assert.Empty( Engine.Errors );
+	}
 }

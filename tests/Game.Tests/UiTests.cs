@@ -13,7 +13,7 @@ public class UiTests {
 	[Fact]
 	public void AClickIsSeenOnceAndOnlyInItsFrame_YesAndNoAreToldApart(){
 		Title();
-		Object.FindObjectOfType<TitleScene>().enabled = false;	// the title takes any tap as its start
+		Object.FindObjectOfType<TitleScene>().enabled = false;	// the title takes the button events as its commands
 		UIManager ui = UIManager.Instance;
 		ui.SetUIActive( eUIKind.Canvas_List_Item, true );
 		ui.SetUIActive( eUIKind.Canvas_HeroPoint, true );

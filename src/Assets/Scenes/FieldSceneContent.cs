@@ -332,14 +332,25 @@ public static class FieldSceneContent {
 	/// </summary>
 	static void TitleBackCanvas(){
 		Transform canvas = SceneContents.Canvas( eUIKind.Canvas_Field_TitleBack, null, false ).transform;
-		YesNoWindow( "Window", canvas );
+		YesNoWindow( "Window", canvas, LocaleTextNames.FIELD_TITLE_BACK_ID );
 	}
 
-	static void YesNoWindow( string _name, Transform _parent, bool _isActive = true ){
+	/// <summary>
+	/// 文と はい・いいえ の窓: 文字は LocaleTextNames の _textID (はい・いいえはその次の ID) の各言語 (LocaleText)
+	/// </summary>
+	static void YesNoWindow( string _name, Transform _parent, int _textID, bool _isActive = true ){
 		Transform window = SceneContents.Image( _name, _parent, _isActive ).transform;
-		SceneContents.Text( "Text", window );
-		SceneContents.Button( "Yes", window, eButtonUniquType.None, -1, eButtonType.Yes );
-		SceneContents.Button( "No", window, eButtonUniquType.None, -1, eButtonType.No );
+		SetLocaleText( SceneContents.Text( "Text", window ), _textID );
+		SetLocaleText( SceneContents.Text( "Text", SceneContents.Button( "Yes", window, eButtonUniquType.None, -1, eButtonType.Yes ).transform ), _textID + 1 );
+		SetLocaleText( SceneContents.Text( "Text", SceneContents.Button( "No", window, eButtonUniquType.None, -1, eButtonType.No ).transform ), _textID + 2 );
+	}
+
+	static void SetLocaleText( Text _text, int _textID ){
+		string[] texts = new string[ 4 ];
+		for( int i = 0; i < texts.Length; i++ ){
+			texts[ i ] = LocaleTextNames.GetLocaleText( _textID, (LocaleManager.eLocaleLanguage)i );
+		}
+		_text.gameObject.AddComponent<LocaleText>().LocaleTextList = texts;
 	}
 
 	/// <summary>
@@ -401,8 +412,8 @@ public static class FieldSceneContent {
 	/// </summary>
 	static void ReviewCanvas(){
 		Transform canvas = SceneContents.Canvas( eUIKind.Canvas_Review, null, false ).transform;
-		YesNoWindow( "Window", canvas );
-		YesNoWindow( "WindowiOS", canvas, false );
-		YesNoWindow( "CheckWindow", canvas, false );
+		YesNoWindow( "Window", canvas, LocaleTextNames.REVIEW_TEXT_ID );
+		YesNoWindow( "WindowiOS", canvas, LocaleTextNames.REVIEW_TEXT_iOS_ID, false );
+		YesNoWindow( "CheckWindow", canvas, LocaleTextNames.REVIEW_TITLE_BACK_ID, false );
 	}
 }

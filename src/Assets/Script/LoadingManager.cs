@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// ロード処理の進行管理
@@ -8,6 +9,14 @@ using System.Collections.Generic;
 public class LoadingManager : SingletonMonoBehaviour<LoadingManager> {
 	private Func<IEnumerator<float>>	m_action;
 	private IEnumerator<float>	m_proc;
+
+	/// <summary>
+	/// ロードバーを出すフレーム数 (LoadStart のフレームから。この間は処理を始めず、呼び出したシーンが回って
+	/// 呼び出したイベントを終える)
+	/// </summary>
+	const int LOAD_BAR_FRAME = 3;
+	private bool m_isViewLoadBar;
+	private int m_procFrame;
 
 	/// <summary>
 	/// 処理済みのステップ数(各処理が進めるたびに加算する)
@@ -22,6 +31,7 @@ public class LoadingManager : SingletonMonoBehaviour<LoadingManager> {
 		m_action = null;
 		m_proc = null;
 		NowProcCount = 0;
+		m_isViewLoadBar = _isViewLoadBar;
 	}
 
 	public void SetAction( Func<IEnumerator<float>> _action, int _procCount ){
@@ -33,10 +43,11 @@ public class LoadingManager : SingletonMonoBehaviour<LoadingManager> {
 	/// </summary>
 	public void LoadStart( int _nowProcCount = -1, int _procCount = -1 ){
 		m_proc = m_action != null ? m_action() : null;
+		m_procFrame = Time.frameCount + ( m_isViewLoadBar ? LOAD_BAR_FRAME : 0 );
 	}
 
 	void Update(){
-		if( m_proc == null ){ return; }
+		if( m_proc == null || Time.frameCount < m_procFrame ){ return; }
 		if( !m_proc.MoveNext() ){
 			m_proc = null;
 		}

@@ -26,4 +26,8 @@ public enum eHardKeyButtonKind
 
 	// フィールド
 	Field_Review,
+
+	// タイトル
+	Title_Command,
+	Title_Check,
 }
