@@ -44,6 +44,20 @@ static class Program {
 					Engine.SetTouch( null );
 					Engine.Run( 1 );
 					break;
+				case "drag":
+					// 始点で押して 1 フレーム、N フレームで終点へ動かし、離して 1 フレーム
+					Vector2 from = new Vector2( Number( arg[ 1 ] ), Number( arg[ 2 ] ) );
+					Vector2 to = new Vector2( Number( arg[ 3 ] ), Number( arg[ 4 ] ) );
+					int frames = Frames( arg, 5 );
+					Engine.SetTouch( from );
+					Engine.Run( 1 );
+					for( int i = 1; i <= frames; i++ ){
+						Engine.SetTouch( from + ( to - from ) * ( (float)i / frames ) );
+						Engine.Run( 1 );
+					}
+					Engine.SetTouch( null );
+					Engine.Run( 1 );
+					break;
 				case "click":
 					Click( line.Trim().Substring( arg[ 0 ].Length ).Trim() );
 					break;

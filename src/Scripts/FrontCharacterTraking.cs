@@ -93,6 +93,12 @@ public class FrontCharacterTraking
 
 		Vector3 frontChip = GetChipPosition(_self, frontPos);
 
+		// 前のキャラがマップに置かれた(1マスより遠くへ飛んだ)時は、前の目標を捨てる
+		if (IsFrontChip && (frontChip - FrontChipPosition).magnitude > CharacterManager.MAP_CHIP_SIZE_UNIT * 1.5f)
+		{
+			IsTarget = false;
+		}
+
 		// 呼び寄せ時は前のキャラのいるマスそのもの
 		if (IsCall)
 		{

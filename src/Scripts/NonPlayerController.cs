@@ -22,6 +22,12 @@ public class NonPlayerController : BaseCharacterController
 	{
 		base.Start();
 
+		// 動かないキャラ (データで移動を持たない) はその場に立つ
+		if (MoveCtrl == null && this is NonPlayerGeneric)
+		{
+			((NonPlayerGeneric)this).ActionKind = NonPlayerGeneric.eNonPlayerActionKind.None;
+		}
+
 		CharacterManager.Instance.EntryNonPlayer(this);
 	}
 

@@ -1,3 +1,4 @@
+using CreativeSpore.RpgMapEditor;
 using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
@@ -19,10 +20,10 @@ public class FieldTests {
 		return Field.NpcParent.GetComponentInChildren<T>( true );
 	}
 
-	/// <summary> リナ (NPC 0) </summary>
-	static NonPlayerGeneric Lina(){
+	/// <summary> マップのキャラ _number (0 リナ、1 商人) </summary>
+	static NonPlayerGeneric Chara( int _number ){
 		foreach( NonPlayerGeneric npc in Field.NpcParent.GetComponentsInChildren<NonPlayerGeneric>( true ) ){
-			if( npc.CharaNumber == 0 ){ return npc; }
+			if( npc.CharaNumber == _number ){ return npc; }
 		}
 		return null;
 	}
@@ -88,12 +89,35 @@ public class FieldTests {
 
 		// リナは消えて仲間になり、後ろを付いて来る
 		Assert.False( IsTalking() );
-		Assert.False( Lina().gameObject.activeSelf );
+		Assert.False( Chara( 0 ).gameObject.activeSelf );
 		Assert.Equal( 1, OriginalGameData.Instance.dataParty[ 1 ] );
 		Walk( AXIS_Y, -1f, 2 );
 		Transform follower = Field.SubPlayerParent.GetChild( 0 );
 		Assert.Equal( Field.MainPlayer.localPosition.x, follower.localPosition.x, 3 );
 		Assert.Equal( Field.MainPlayer.localPosition.y + 0.24f, follower.localPosition.y, 3 );
+		Assert.Empty( Engine.Errors );
+	}
+
+	[Fact]
+	public void TheMerchantFacesThePlayerWhileTheyTalk_AShopRowTapAsksTheCount(){
+		ToField();
+		// 商人 (7,1) の右 (8,1) で左を向いて話す (動かない NPC は歩く向きに戻らない)
+		Walk( AXIS_X, 1f, 4 );
+		Walk( AXIS_Y, 1f, 3 );
+		Walk( AXIS_X, -1f, 1 );
+		Assert.Equal( (8, 1), Tile() );
+		Engine.Run( 300 );
+		Press( "A" );
+		Engine.Run( 30 );
+		Assert.Equal( eAnimDir.Right, Chara( 1 ).GetComponent<DirectionalAnimation>().AnimDirection );
+
+		// 買う: 行を押すと個数の確認
+		Press( "A" );
+		Press( "A" );
+		Assert.True( IsActive( eUIKind.Canvas_Shop ) );
+		OriginalGameData.Instance.UserGold = 25;
+		Click( eUIKind.Canvas_Shop, "ScrollView/Content/Node0" );
+		Assert.True( UIManager.Instance.GetUIChild<Transform>( eUIKind.Canvas_Shop, "Check" ).gameObject.activeSelf );
 		Assert.Empty( Engine.Errors );
 	}
 
@@ -148,8 +172,10 @@ public class FieldTests {
 	}
 
 	[Fact]
-	public void TheEventerOnTheRectWarpsToTheSecondMapAndBack(){
+	public void TheEventerOnTheRectWarpsToTheSecondMapAndBack_TheFollowerStaysByThePlayer(){
 		ToField();
+		Field.AddParty( 1 );
+		Engine.Run( 2 );
 		Walk( AXIS_X, -1f, 3 );
 		Walk( AXIS_Y, 1f, 3 );
 		Engine.Run( 120 );
@@ -166,6 +192,9 @@ public class FieldTests {
 		Assert.Equal( 0, OriginalGameData.Instance.UserMapID );
 		Assert.Equal( (1, 2), Tile() );
 		Assert.NotNull( Npc<TreasureController>() );
+		// 仲間は家で目指したマスへ歩かない
+		Engine.Run( 120 );
+		Assert.Equal( Field.MainPlayer.localPosition, Field.SubPlayerParent.GetChild( 0 ).localPosition );
 		Assert.Empty( Engine.Errors );
 	}
 
@@ -243,9 +272,9 @@ public class FieldTests {
 		Press( "A" );
 		Press( "A" );
 		Press( "A" );
-		// いいえ
+		// いいえ (押さえ続けても、待ち時間の間は一つだけ動く)
 		Engine.SetAxis( AXIS_Y, -1f );
-		Engine.Run( 1 );
+		Engine.Run( 10 );
 		Engine.SetAxis( AXIS_Y, 0f );
 		Engine.Run( 20 );
 		Press( "A" );
@@ -253,7 +282,7 @@ public class FieldTests {
 		Press( "A" );
 
 		Assert.False( GEvent.Instance.CheckFlag( 301 ) );
-		Assert.True( Lina().gameObject.activeSelf );
+		Assert.True( Chara( 0 ).gameObject.activeSelf );
 		Assert.Equal( -1, OriginalGameData.Instance.dataParty[ 1 ] );
 		Assert.Empty( Engine.Errors );
 	}

@@ -382,7 +382,6 @@ public static class FieldSceneContent {
 		GameObject content = SceneContents.UI( "Content", scrollView );
 		ButtonAnimation node = (ButtonAnimation)SceneContents.Button( "Node", content.transform, eButtonUniquType.None, -1, eButtonType.Normal, true );
 		node.GetComponent<RectTransform>().sizeDelta = new Vector2( 560, 80 );
-		node.IsList = true;
 		node.HardKeyGroup = eHardKeyButtonKind.Shop_List;
 		Engine.Set( node, "IsEntryFlash", false );
 		SceneContents.Text( "Name", node.transform );

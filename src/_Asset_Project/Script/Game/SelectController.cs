@@ -80,11 +80,13 @@ namespace UserLibrary
 				{
 					selectNumber = (selectNumber + selectCount - 1) % selectCount;
 					SetCursor();
+					hardKey.SetInputAxisDelay();
 				}
 				else if (hardKey.GetInputAxis(eHardKeyKind.L_AxisD))
 				{
 					selectNumber = (selectNumber + 1) % selectCount;
 					SetCursor();
+					hardKey.SetInputAxisDelay();
 				}
 				else if (hardKey.GetInputKey(eHardKeyKind.A, eHardKeyInput.Down))
 				{
