@@ -152,6 +152,24 @@ public class BattleTests {
 		Assert.Empty( Engine.Errors );
 	}
 
+	[Fact]
+	public void TheDebugMenusEnemyDeathOnEndsAFightAtTheFirstHit(){
+		const string DEBUG = "DontDestroyObject/Canvas_Debug/Debug/";
+		ToField();
+		Click( Find( DEBUG + "Off/Debug" ) );
+		Click( Find( DEBUG + "On/Battle" ) );
+		Click( Find( DEBUG + "Battle/EnemyDeath" ) );
+		Assert.Equal( "敵一撃死 On", TextOf( DEBUG + "Battle/EnemyDeath/Text" ) );
+		Click( Find( DEBUG + "Battle/Back" ) );
+		Click( Find( DEBUG + "On/Close" ) );
+
+		StartBattle( 0 );
+		Click( AttackButton.gameObject );
+		RunUntil( () => IsActive( eUIKind.Canvas_Battle_Result ), 1500 );
+		Assert.Equal( 0, Dt.btAB[ 1 ][ 0 ] );
+		Assert.Empty( Engine.Errors );
+	}
+
 	// ---------------------------------------- rules
 
 	[Fact]

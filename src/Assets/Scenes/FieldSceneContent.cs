@@ -87,7 +87,9 @@ public static class FieldSceneContent {
 
 		// 主人公・パーティ
 		GameObject player = Character<MainPlayerController>( "MainPlayer" );
-		player.AddComponent<BaseCharacterMove>().Speed = PLAYER_SPEED;
+		// 加速・減速用の移動 (デバッグの移動速度スライダーが引く): 速さは一定
+		CharacterMoveCustom move = player.AddComponent<CharacterMoveCustom>();
+		move.Speed = move.SpeedMax = move.SpeedMin = PLAYER_SPEED;
 		Engine.Set( field, "mainPlayer", player.transform );
 		Engine.Set( field, "subPlayerParent", new GameObject( "SubPlayerParent" ).transform );
 		GameObject sub = Character<SubPlayerController>( "SubPlayer" );

@@ -5780,7 +5780,9 @@ public class BattleScene : BaseScene
 	/// </summary>
 	public void HRP_SkillCTReset()
 	{
-
+		for (int i = 0; i < 4; i++)
+			for (int j = 0; j < OriginalGameData.BT_COUNT_NOW_AC; j++)
+				dt.btSK_PL[i, j, OriginalGameData.BT_SK_CT] = 0;
 	}
 
 	/// <summary>
