@@ -345,7 +345,7 @@ public class MenuTests {
 		Assert.True( UIManager.Instance.GetUIChild<Transform>( eUIKind.Canvas_Review, "Window" ).gameObject.activeSelf );
 		// いいえ: タイトルに戻るかの確認、はい
 		Click( eUIKind.Canvas_Review, "Window/No" );
-		Click( eUIKind.Canvas_Review, "CheckWindow/Yes" );
+		Press( "A" );	// ハードキーでも: 確認の はい
 		RunUntil( () => ActiveScene == "TitleScene" && !SceneChangeManager.Instance.IsNowSceneChange );
 
 		Title( Start.DataDir );

@@ -340,11 +340,23 @@ public static class FieldSceneContent {
 	/// <summary>
 	/// 文と はい・いいえ の窓: 文字は LocaleTextNames の _textID (はい・いいえはその次の ID) の各言語 (LocaleText)
 	/// </summary>
-	static void YesNoWindow( string _name, Transform _parent, int _textID, bool _isActive = true ){
+	static void YesNoWindow( string _name, Transform _parent, int _textID, bool _isActive = true, eHardKeyButtonKind _group = eHardKeyButtonKind.None ){
 		Transform window = SceneContents.Image( _name, _parent, _isActive ).transform;
 		SetLocaleText( SceneContents.Text( "Text", window ), _textID );
-		SetLocaleText( SceneContents.Text( "Text", SceneContents.Button( "Yes", window, eButtonUniquType.None, -1, eButtonType.Yes ).transform ), _textID + 1 );
-		SetLocaleText( SceneContents.Text( "Text", SceneContents.Button( "No", window, eButtonUniquType.None, -1, eButtonType.No ).transform ), _textID + 2 );
+		YesNoButton( "Yes", window, eButtonType.Yes, _textID + 1, _group, 0 );
+		YesNoButton( "No", window, eButtonType.No, _textID + 2, _group, 1 );
+	}
+
+	/// <summary>
+	/// はい・いいえのボタン (_group があればハードキーのグループに入る)
+	/// </summary>
+	static void YesNoButton( string _name, Transform _window, eButtonType _type, int _textID, eHardKeyButtonKind _group, int _groupIndex ){
+		ButtonController button = SceneContents.Button( _name, _window, eButtonUniquType.None, -1, _type, _group != eHardKeyButtonKind.None );
+		if( _group != eHardKeyButtonKind.None ){
+			( (ButtonAnimation)button ).HardKeyGroup = _group;
+			( (ButtonAnimation)button ).HardKeyGroupIndex = _groupIndex;
+		}
+		SetLocaleText( SceneContents.Text( "Text", button.transform ), _textID );
 	}
 
 	static void SetLocaleText( Text _text, int _textID ){
@@ -413,8 +425,8 @@ public static class FieldSceneContent {
 	/// </summary>
 	static void ReviewCanvas(){
 		Transform canvas = SceneContents.Canvas( eUIKind.Canvas_Review, null, false ).transform;
-		YesNoWindow( "Window", canvas, LocaleTextNames.REVIEW_TEXT_ID );
-		YesNoWindow( "WindowiOS", canvas, LocaleTextNames.REVIEW_TEXT_iOS_ID, false );
-		YesNoWindow( "CheckWindow", canvas, LocaleTextNames.REVIEW_TITLE_BACK_ID, false );
+		YesNoWindow( "Window", canvas, LocaleTextNames.REVIEW_TEXT_ID, true, eHardKeyButtonKind.Field_Review );
+		YesNoWindow( "WindowiOS", canvas, LocaleTextNames.REVIEW_TEXT_iOS_ID, false, eHardKeyButtonKind.Field_Review );
+		YesNoWindow( "CheckWindow", canvas, LocaleTextNames.REVIEW_TITLE_BACK_ID, false, eHardKeyButtonKind.Field_Review );
 	}
 }
