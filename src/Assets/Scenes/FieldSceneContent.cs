@@ -342,7 +342,7 @@ public static class FieldSceneContent {
 	/// </summary>
 	static void YesNoWindow( string _name, Transform _parent, int _textID, bool _isActive = true, eHardKeyButtonKind _group = eHardKeyButtonKind.None ){
 		Transform window = SceneContents.Image( _name, _parent, _isActive ).transform;
-		SetLocaleText( SceneContents.Text( "Text", window ), _textID );
+		SceneContents.LocaleText( "Text", window, _textID );
 		YesNoButton( "Yes", window, eButtonType.Yes, _textID + 1, _group, 0 );
 		YesNoButton( "No", window, eButtonType.No, _textID + 2, _group, 1 );
 	}
@@ -356,15 +356,7 @@ public static class FieldSceneContent {
 			( (ButtonAnimation)button ).HardKeyGroup = _group;
 			( (ButtonAnimation)button ).HardKeyGroupIndex = _groupIndex;
 		}
-		SetLocaleText( SceneContents.Text( "Text", button.transform ), _textID );
-	}
-
-	static void SetLocaleText( Text _text, int _textID ){
-		string[] texts = new string[ 4 ];
-		for( int i = 0; i < texts.Length; i++ ){
-			texts[ i ] = LocaleTextNames.GetLocaleText( _textID, (LocaleManager.eLocaleLanguage)i );
-		}
-		_text.gameObject.AddComponent<LocaleText>().LocaleTextList = texts;
+		SceneContents.LocaleText( "Text", button.transform, _textID );
 	}
 
 	/// <summary>

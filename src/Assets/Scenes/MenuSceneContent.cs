@@ -29,7 +29,7 @@ public static class MenuSceneContent {
 			SceneContents.UI( "Slider", SceneContents.UI( name, content ).transform ).AddComponent<Slider>();
 		}
 		Transform language = SceneContents.Button( "Language", SceneContents.UI( "ButtonSpace", config.Find( "Window" ) ).transform, eButtonUniquType.None, MenuScene.HK_CONFIG_LANGUAGE ).transform;
-		Text( "Text", language, LocaleTextNames.LAN_BTN_ID );
+		SceneContents.LocaleText( "Text", language, LocaleTextNames.LAN_BTN_ID );
 		SceneContents.Button( "BackButton", config, eButtonUniquType.Back );
 		SceneContents.Button( "TitleButton", config, eButtonUniquType.None, MSH.HK_CONFIG_TITLE_BACK );
 		Transform check = SceneContents.Image( MSH.CHECK_TITLE_PATH, config, false ).transform;
@@ -39,27 +39,16 @@ public static class MenuSceneContent {
 
 		// 言語選択: 言語ごとのボタン (選択番号は eLocaleLanguage)、戻る、確認 (文は MenuScene が入れる)
 		Transform select = SceneContents.Image( MSH.LANGUAGE_SELECT_PATH, config, false ).transform;
-		Text( "Title", select, LocaleTextNames.LAN_SEL_ID );
+		SceneContents.LocaleText( "Title", select, LocaleTextNames.LAN_SEL_ID );
 		int[] names = { LocaleTextNames.LAN_JPN_ID, LocaleTextNames.LAN_EN_ID, LocaleTextNames.LAN_CN_ID, LocaleTextNames.LAN_TW_ID };
 		for( int i = 0; i < names.Length; i++ ){
-			Text( "Text", SceneContents.Button( ( (eLocaleLanguage)i ).ToString(), select, eButtonUniquType.None, i ).transform, names[ i ] );
+			SceneContents.LocaleText( "Text", SceneContents.Button( ( (eLocaleLanguage)i ).ToString(), select, eButtonUniquType.None, i ).transform, names[ i ] );
 		}
 		SceneContents.Button( "BackButton", select, eButtonUniquType.Back );
 		Transform window = SceneContents.UI( "Window", SceneContents.Image( "CheckWindow", select, false ).transform ).transform;
 		SceneContents.Text( "Text", window );
-		Text( "Text", SceneContents.Button( "Yes", window, eButtonUniquType.None, -1, eButtonType.Yes ).transform, LocaleTextNames.LAN_CHANGE_YES_ID );
-		Text( "Text", SceneContents.Button( "No", window, eButtonUniquType.None, -1, eButtonType.No ).transform, LocaleTextNames.LAN_CHANGE_NO_ID );
-	}
-
-	/// <summary>
-	/// LocaleTextNames の文を言語ごとに持つテキスト (LocaleText: 言語の切り替えで変わる)
-	/// </summary>
-	static void Text( string _name, Transform _parent, int _id ){
-		string[] texts = new string[ 4 ];
-		for( int i = 0; i < texts.Length; i++ ){
-			texts[ i ] = LocaleTextNames.GetLocaleText( _id, (eLocaleLanguage)i );
-		}
-		SceneContents.Text( _name, _parent ).gameObject.AddComponent<LocaleText>().LocaleTextList = texts;
+		SceneContents.LocaleText( "Text", SceneContents.Button( "Yes", window, eButtonUniquType.None, -1, eButtonType.Yes ).transform, LocaleTextNames.LAN_CHANGE_YES_ID );
+		SceneContents.LocaleText( "Text", SceneContents.Button( "No", window, eButtonUniquType.None, -1, eButtonType.No ).transform, LocaleTextNames.LAN_CHANGE_NO_ID );
 	}
 
 	/// <summary>

@@ -46,6 +46,17 @@ public static class SceneContents {
 		return text;
 	}
 
+	/// <summary>
+	/// LocaleTextNames の文を言語ごとに持つテキスト (LocaleText: 言語の切り替えで変わる)
+	/// </summary>
+	public static void LocaleText( string _name, Transform _parent, int _textID ){
+		string[] texts = new string[ 4 ];
+		for( int i = 0; i < texts.Length; i++ ){
+			texts[ i ] = LocaleTextNames.GetLocaleText( _textID, (LocaleManager.eLocaleLanguage)i );
+		}
+		Text( _name, _parent ).gameObject.AddComponent<LocaleText>().LocaleTextList = texts;
+	}
+
 	public static Image Image( string _name, Transform _parent, bool _isActive = true ){
 		return UI( _name, _parent, _isActive ).AddComponent<Image>();
 	}
