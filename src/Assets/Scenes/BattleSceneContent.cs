@@ -22,7 +22,7 @@ public static class BattleSceneContent {
 		Image numberRoot = SceneContents.Image( "NumberRoot", prefabs );
 		numberRoot.gameObject.AddComponent<BattleNumberRoot>();
 		Engine.Prefab( numberRoot.gameObject );
-		ButtonAnimation skillNode = AnimButton( "SkillNode", prefabs, eButtonUniquType.None, eButtonType.Normal, eHardKeyButtonKind.Common_Skill_List, -1 );
+		ButtonAnimation skillNode = SceneContents.AnimButton( "SkillNode", prefabs, eButtonUniquType.None, eButtonType.Normal, eHardKeyButtonKind.Common_Skill_List, -1 );
 		SceneContents.Text( "Name", skillNode.transform );
 		SceneContents.Image( "Ready", skillNode.transform );
 		Engine.Prefab( skillNode.gameObject );
@@ -62,26 +62,26 @@ public static class BattleSceneContent {
 		GameObject playerGroup = SceneContents.UI( "Group1", player.transform );
 		SceneContents.UI( "Frame1", playerGroup.transform );
 		for( int i = 0; i < 4; i++ ){
-			AnimButton( "Player" + ( i + 1 ), playerGroup.transform, eButtonUniquType.Battle_Skill_1 + i, eButtonType.Normal, eHardKeyButtonKind.Battle_Command, 10 + i );
+			SceneContents.AnimButton( "Player" + ( i + 1 ), playerGroup.transform, eButtonUniquType.Battle_Skill_1 + i, eButtonType.Normal, eHardKeyButtonKind.Battle_Command, 10 + i );
 		}
 		SceneContents.Canvas( eUIKind.CanvasBattlePlayer_Front, null );
 
 		GameObject playerState = GaugeCanvas( eUIKind.Canvas_Battle_PlayerState );
 		Engine.Set( playerState.AddComponent<SetCanvasBounds_ScallY>(), "m_TargetPanels", new RectTransform[] { (RectTransform)playerState.transform.Find( "Group1" ) } );
-		ButtonAnimation hpAds = AnimButton( "adsButton", playerState.transform.Find( "Group1" ), eButtonUniquType.None, eButtonType.Normal, eHardKeyButtonKind.None, -1, false );
+		ButtonAnimation hpAds = SceneContents.AnimButton( "adsButton", playerState.transform.Find( "Group1" ), eButtonUniquType.None, eButtonType.Normal, eHardKeyButtonKind.None, -1, false );
 		hpAds.GetComponent<Button>().onClick.AddListener( hpAds.AdsBattleHpButton );
 
 		// コマンド
 		GameObject command = SceneContents.Canvas( eUIKind.Canvas_Battle_Command, null );
 		Transform group1 = SceneContents.UI( "Group1", command.transform ).transform;
-		AnimButton( "AttackButton", group1, eButtonUniquType.Battle_Attack, eButtonType.Normal, eHardKeyButtonKind.Battle_Command, 0 );
-		AnimButton( "GuardButton", group1, eButtonUniquType.Battle_Guard, eButtonType.Normal, eHardKeyButtonKind.Battle_Command, 1 );
+		SceneContents.AnimButton( "AttackButton", group1, eButtonUniquType.Battle_Attack, eButtonType.Normal, eHardKeyButtonKind.Battle_Command, 0 );
+		SceneContents.AnimButton( "GuardButton", group1, eButtonUniquType.Battle_Guard, eButtonType.Normal, eHardKeyButtonKind.Battle_Command, 1 );
 		Transform group2 = SceneContents.UI( "Group2", command.transform ).transform;
-		AnimButton( "ItemButton", group2, eButtonUniquType.Battle_Item, eButtonType.Normal, eHardKeyButtonKind.Battle_Command, 2 );
-		AnimButton( "EscapeButton", group2, eButtonUniquType.Battle_Escape, eButtonType.Normal, eHardKeyButtonKind.Battle_Command, 3 );
-		AnimButton( "AutoButton", group2, eButtonUniquType.Battle_Auto, eButtonType.Normal, eHardKeyButtonKind.None, -1 );
+		SceneContents.AnimButton( "ItemButton", group2, eButtonUniquType.Battle_Item, eButtonType.Normal, eHardKeyButtonKind.Battle_Command, 2 );
+		SceneContents.AnimButton( "EscapeButton", group2, eButtonUniquType.Battle_Escape, eButtonType.Normal, eHardKeyButtonKind.Battle_Command, 3 );
+		SceneContents.AnimButton( "AutoButton", group2, eButtonUniquType.Battle_Auto, eButtonType.Normal, eHardKeyButtonKind.None, -1 );
 		Transform group4 = SceneContents.UI( "Group4", command.transform ).transform;
-		AnimButton( "Hero", group4, eButtonUniquType.Battle_Hero, eButtonType.Normal, eHardKeyButtonKind.None, -1 );
+		SceneContents.AnimButton( "Hero", group4, eButtonUniquType.Battle_Hero, eButtonType.Normal, eHardKeyButtonKind.None, -1 );
 		Engine.Set( command.AddComponent<SetCanvasBounds_OnlyX>(), "m_TargetPanels", new RectTransform[] { (RectTransform)group1, (RectTransform)group2, (RectTransform)group4 } );
 		// AutoButton は UI の登場後に panel へ移る。オートの表示は "AutoButton/Text"
 		SceneContents.UI( "panel", command.transform );
@@ -102,7 +102,7 @@ public static class BattleSceneContent {
 		foreach( string name in new[] { "Name", "Effect", "Flag", "Limit" } ){
 			SceneContents.Text( name, skillMenu );
 		}
-		AnimButton( "BackButton", skillMenu, eButtonUniquType.Back, eButtonType.Normal, eHardKeyButtonKind.None, -1 );
+		SceneContents.AnimButton( "BackButton", skillMenu, eButtonUniquType.Back, eButtonType.Normal, eHardKeyButtonKind.None, -1 );
 
 		// ダメージ数字
 		GameObject damage = SceneContents.Canvas( eUIKind.Canvas_Battle_Damage, null );
@@ -125,20 +125,20 @@ public static class BattleSceneContent {
 		GameObject gameOver = SceneContents.Canvas( eUIKind.Canvas_Battle_GameOver, null, false );
 		SceneContents.Text( "Text", SceneContents.UI( "Rect", SceneContents.UI( "Tips", gameOver.transform ).transform ).transform ).gameObject.AddComponent<ScrollText>();
 		GameObject loseButton = SceneContents.Canvas( eUIKind.Canvas_Battle_GameOver_Button, null, false );
-		AnimButton( "RevivalButton", loseButton.transform, eButtonUniquType.Battle_Revial, eButtonType.Normal, eHardKeyButtonKind.Battle_Lose, 0 );
-		AnimButton( "RetryButton", loseButton.transform, eButtonUniquType.Battle_Retry, eButtonType.Normal, eHardKeyButtonKind.Battle_Lose, 1 );
-		AnimButton( "BackButton", loseButton.transform, eButtonUniquType.Battle_Lose_Back, eButtonType.Normal, eHardKeyButtonKind.Battle_Lose, 2 );
+		SceneContents.AnimButton( "RevivalButton", loseButton.transform, eButtonUniquType.Battle_Revial, eButtonType.Normal, eHardKeyButtonKind.Battle_Lose, 0 );
+		SceneContents.AnimButton( "RetryButton", loseButton.transform, eButtonUniquType.Battle_Retry, eButtonType.Normal, eHardKeyButtonKind.Battle_Lose, 1 );
+		SceneContents.AnimButton( "BackButton", loseButton.transform, eButtonUniquType.Battle_Lose_Back, eButtonType.Normal, eHardKeyButtonKind.Battle_Lose, 2 );
 		Transform check = SceneContents.Image( "Window", SceneContents.UI( "Check", loseButton.transform, false ).transform ).transform;
 		SceneContents.Text( "Message", check );
-		SceneContents.Text( "Text", AnimButton( "Yes", check, eButtonUniquType.None, eButtonType.Yes, eHardKeyButtonKind.Battle_LoseCheck, 0 ).transform );
-		SceneContents.Text( "Text", AnimButton( "No", check, eButtonUniquType.None, eButtonType.No, eHardKeyButtonKind.Battle_LoseCheck, 1 ).transform );
+		SceneContents.Text( "Text", SceneContents.AnimButton( "Yes", check, eButtonUniquType.None, eButtonType.Yes, eHardKeyButtonKind.Battle_LoseCheck, 0 ).transform );
+		SceneContents.Text( "Text", SceneContents.AnimButton( "No", check, eButtonUniquType.None, eButtonType.No, eHardKeyButtonKind.Battle_LoseCheck, 1 ).transform );
 
 		// 逃走
 		GameObject escapeWindow = SceneContents.Canvas( eUIKind.Canvas_Battle_EscapeWindow, null, false );
 		SceneContents.Text( "Text", SceneContents.Image( "Image", escapeWindow.transform ).transform );
 		GameObject escapeButton = SceneContents.Canvas( eUIKind.Canvas_Battle_EscapeButton, null, false );
-		AnimButton( "Yes", escapeButton.transform, eButtonUniquType.None, eButtonType.Yes, eHardKeyButtonKind.Battle_Escape, 0 );
-		AnimButton( "No", escapeButton.transform, eButtonUniquType.None, eButtonType.No, eHardKeyButtonKind.Battle_Escape, 1 );
+		SceneContents.AnimButton( "Yes", escapeButton.transform, eButtonUniquType.None, eButtonType.Yes, eHardKeyButtonKind.Battle_Escape, 0 );
+		SceneContents.AnimButton( "No", escapeButton.transform, eButtonUniquType.None, eButtonType.No, eHardKeyButtonKind.Battle_Escape, 1 );
 
 		// デバッグの能力表示
 		GameObject debug = SceneContents.Canvas( eUIKind.Canvas_BattleDebug, null, false );
@@ -162,16 +162,5 @@ public static class BattleSceneContent {
 		StateIconCreator state = SceneContents.UI( "StateArea", barBack ).AddComponent<StateIconCreator>();
 		Engine.Set( state, "stateSprite", new Sprite[ 29 ] );
 		return canvas;
-	}
-
-	/// <summary>
-	/// ButtonAnimation のボタン (ハードキーのグループに入る)
-	/// </summary>
-	static ButtonAnimation AnimButton( string _name, Transform _parent, eButtonUniquType _unique, eButtonType _type,
-			eHardKeyButtonKind _group, int _groupIndex, bool _isActive = true ){
-		ButtonAnimation button = (ButtonAnimation)SceneContents.Button( _name, _parent, _unique, -1, _type, true, _isActive );
-		button.HardKeyGroup = _group;
-		button.HardKeyGroupIndex = _groupIndex;
-		return button;
 	}
 }

@@ -351,11 +351,9 @@ public static class FieldSceneContent {
 	/// はい・いいえのボタン (_group があればハードキーのグループに入る)
 	/// </summary>
 	static void YesNoButton( string _name, Transform _window, eButtonType _type, int _textID, eHardKeyButtonKind _group, int _groupIndex ){
-		ButtonController button = SceneContents.Button( _name, _window, eButtonUniquType.None, -1, _type, _group != eHardKeyButtonKind.None );
-		if( _group != eHardKeyButtonKind.None ){
-			( (ButtonAnimation)button ).HardKeyGroup = _group;
-			( (ButtonAnimation)button ).HardKeyGroupIndex = _groupIndex;
-		}
+		ButtonController button = _group != eHardKeyButtonKind.None
+			? SceneContents.AnimButton( _name, _window, eButtonUniquType.None, _type, _group, _groupIndex )
+			: SceneContents.Button( _name, _window, eButtonUniquType.None, -1, _type );
 		SceneContents.LocaleText( "Text", button.transform, _textID );
 	}
 

@@ -203,9 +203,7 @@ public static class LogoSceneContent {
 	}
 
 	static void ItemSelectButton( string _name, Transform _parent, eButtonType _type, int _index ){
-		ButtonAnimation button = (ButtonAnimation)SceneContents.Button( _name, _parent, eButtonUniquType.None, -1, _type, true );
-		button.HardKeyGroup = eHardKeyButtonKind.Common_Item_Sel;
-		button.HardKeyGroupIndex = _index;
+		ButtonAnimation button = SceneContents.AnimButton( _name, _parent, eButtonUniquType.None, _type, eHardKeyButtonKind.Common_Item_Sel, _index );
 		Engine.Set( button, "IsEntryFlash", false );
 	}
 

@@ -82,4 +82,15 @@ public static class SceneContents {
 		Engine.Set( button, "actionType", _type );
 		return button;
 	}
+
+	/// <summary>
+	/// ButtonAnimation のボタン (ハードキーのグループに入る)
+	/// </summary>
+	public static ButtonAnimation AnimButton( string _name, Transform _parent, UserUI.eButtonUniquType _unique, UserUI.eButtonType _type,
+			eHardKeyButtonKind _group, int _groupIndex, bool _isActive = true, int _selectNumber = -1 ){
+		ButtonAnimation button = (ButtonAnimation)Button( _name, _parent, _unique, _selectNumber, _type, true, _isActive );
+		button.HardKeyGroup = _group;
+		button.HardKeyGroupIndex = _groupIndex;
+		return button;
+	}
 }

@@ -14,26 +14,16 @@ public static class TitleSceneContent {
 
 		// コマンド: 文字は TitleScene が入れる
 		Transform command = SceneContents.UI( "Command", canvas ).transform;
-		Button( "Continue", command, TitleScene.CMD_CONTINUE, eButtonType.Normal, eHardKeyButtonKind.Title_Command, 0 );
-		Button( "NewGame", command, TitleScene.CMD_NEWGAME, eButtonType.Normal, eHardKeyButtonKind.Title_Command, 1 );
-		Button( "Transfor", command, TitleScene.CMD_TRANSFOR, eButtonType.Normal, eHardKeyButtonKind.Title_Command, 2 );
+		SceneContents.Text( "Text", SceneContents.AnimButton( "Continue", command, eButtonUniquType.None, eButtonType.Normal, eHardKeyButtonKind.Title_Command, 0, true, TitleScene.CMD_CONTINUE ).transform );
+		SceneContents.Text( "Text", SceneContents.AnimButton( "NewGame", command, eButtonUniquType.None, eButtonType.Normal, eHardKeyButtonKind.Title_Command, 1, true, TitleScene.CMD_NEWGAME ).transform );
+		SceneContents.Text( "Text", SceneContents.AnimButton( "Transfor", command, eButtonUniquType.None, eButtonType.Normal, eHardKeyButtonKind.Title_Command, 2, true, TitleScene.CMD_TRANSFOR ).transform );
 		Engine.Set( title, "command", command.gameObject );
 
 		// 確認: 文、はい、いいえ
 		Transform check = SceneContents.Image( "Check", canvas, false ).transform;
 		SceneContents.Text( "Text", check );
-		Button( "Yes", check, -1, eButtonType.Yes, eHardKeyButtonKind.Title_Check, 0 );
-		Button( "No", check, -1, eButtonType.No, eHardKeyButtonKind.Title_Check, 1 );
+		SceneContents.Text( "Text", SceneContents.AnimButton( "Yes", check, eButtonUniquType.None, eButtonType.Yes, eHardKeyButtonKind.Title_Check, 0 ).transform );
+		SceneContents.Text( "Text", SceneContents.AnimButton( "No", check, eButtonUniquType.None, eButtonType.No, eHardKeyButtonKind.Title_Check, 1 ).transform );
 		Engine.Set( title, "check", check.gameObject );
-	}
-
-	/// <summary>
-	/// ハードキーのグループに入る ButtonAnimation のボタンと、その文字
-	/// </summary>
-	static void Button( string _name, Transform _parent, int _select, eButtonType _type, eHardKeyButtonKind _group, int _groupIndex ){
-		ButtonAnimation button = (ButtonAnimation)SceneContents.Button( _name, _parent, eButtonUniquType.None, _select, _type, true );
-		button.HardKeyGroup = _group;
-		button.HardKeyGroupIndex = _groupIndex;
-		SceneContents.Text( "Text", button.transform );
 	}
 }
