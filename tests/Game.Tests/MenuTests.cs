@@ -160,6 +160,8 @@ public class MenuTests {
 	[Fact]
 	public void TheConfigsLanguageSelectAsksFirst_YesSwitchesTheTextsAndTheNextTalkToEnglish_ARestartKeepsIt(){
 		ToField();
+		Dt.UserGold = 30;
+		Dt.dataItem[ POTION ] = 2;
 		OpenConfig();
 		Click( Find( "Canvas/ConfigPage/Window/ButtonSpace/Language" ) );
 		Click( Find( "Canvas/ConfigPage/LanguageSelect/EN" ) );
@@ -172,12 +174,16 @@ public class MenuTests {
 		Click( Find( "Canvas/ConfigPage/LanguageSelect/EN" ) );
 		Click( Find( "Canvas/ConfigPage/LanguageSelect/CheckWindow/Window/Yes" ) );
 		Assert.Null( GameObject.Find( "Canvas/ConfigPage/LanguageSelect" ) );
+		// ev_data の名前も読み直す、進行は変わらない
+		Assert.Equal( "Potion", Dt.itemStr[ POTION, 0 ] );
+		Assert.Equal( ( 30, 2 ), ( Dt.UserGold, Dt.GetItem( POTION ) ) );
 		// 残っている画面の文字も変わる
 		Assert.Equal( "Yes", TextOf( eUIKind.Canvas_HeroPoint, "Window/Yes/Text" ) );
 		Press( "B" );
 		Press( "B" );
 		WaitField();
 		Assert.Equal( "Menu", TextOf( "Canvas_Field/ItemMenu/Text" ) );
+		Assert.Equal( "Find the old key", TextOf( "Canvas_Field/Chapter/Window/Down/ScrollText" ) );
 		// リナ (4,1) と話す
 		Walk( AXIS_Y, 1f, 3 );
 		Press( "A" );

@@ -4,6 +4,7 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using CreativeSpore.RpgMapEditor;
 using MenuSceneHeader;
+using ResourceHedaer;
 
 /// <summary>
 /// メニューシーン
@@ -184,6 +185,7 @@ public class MenuScene : BaseScene {
 				if( m_isYes ) {
 					SingletonMonoBehaviour<OriginalGameData>.Instance.SaveGameData( true, 1, 12 );
 					SingletonMonoBehaviour<LocaleManager>.Instance.ChangeLanguage( (eLocaleLanguage)exData[I_LANGUAGE_CHECK] );
+					LoadDataString();
 					SetLanguageSelect( false );
 				}
 				else {
@@ -199,6 +201,14 @@ public class MenuScene : BaseScene {
 		}
 		if( m_select >= 0 && m_select < LANGUAGE_CHECK_ID.Length ) {
 			SetLanguageCheck( m_select );
+		}
+	}
+
+	/// <summary> 表示する文字列を持つ ev_data の表を今の言語で読み直す (InitScene の LoadDataList と同じ読み方) </summary>
+	void LoadDataString() {
+		foreach( string m_name in new string[]{ RH.DATA_LIST_SKILL, RH.DATA_LIST_SKILL_FLAG, RH.DATA_LIST_SKILL_TALK, RH.DATA_LIST_CHARA, RH.DATA_LIST_ITEM, RH.DATA_LIST_ENEMY, RH.DATA_LIST_CHAPTER_SMALL, RH.DATA_LIST_TIPS } ) {
+			SetEventer( RH.DATA_LIST, m_name );
+			IsPlayAllEvent();
 		}
 	}
 
