@@ -72,14 +72,10 @@ public class LocaleRectTransform : LocaleInterface
         if (!IsUseChecked) StartChild();
         if (IsPositionEnable)
         {
-            _e = eLocaleLanguage.JP;
-
             SelfRect.anchoredPosition = LocalePositionList[GetIndex(_e)];
         }
         if (IsSizeEnable)
         {
-            _e = eLocaleLanguage.JP;
-
             SelfRect.sizeDelta = LocaleSizeList[GetIndex(_e)];
         }
     }
