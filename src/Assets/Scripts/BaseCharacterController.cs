@@ -1307,8 +1307,7 @@ public class BaseCharacterController : MonoBehaviour
         }
         else
         {
-            AnimCtrl.IsPlaying = false;
-            return;
+            AnimCtrl.IsPlaying = _dir.sqrMagnitude > 0f;
         }
 
         if (_dir.y > 0.001f)
