@@ -26,6 +26,11 @@ public class DataTests {
 		Assert.Equal( 12, dt.CalcDF( 0 ) );
 		Assert.Equal( 1, dt.dataItem[ 2 ] );
 
+		// a second Bronze Sword is kept beside the equipped one
+		dt.AddItem( 2, 1 );
+		Assert.Equal( 2, dt.dataItem[ 2 ] );
+		Assert.Equal( 1, dt.GetItem( 2 ) );
+
 		// Lina joins with her own staff and robe: HP 32 + 5
 		dt.dataParty[ 1 ] = 1;
 		Assert.Equal( 95, dt.GetPartyMaxHP() );

@@ -1421,9 +1421,8 @@ public partial class OriginalGameData : SaveDataManager<OriginalGameData>
 
     public void AddItem(int _id, int _value)
     {
-        if (GetItem(_id) == -1) _value++;
         dataItem[_id] = (short)Mathf.Clamp(
-                GetItem(_id) + _value,
+                GetItem(_id, true) + _value,
                 0,
                 itemData[_id, 6]
                 );
@@ -2624,7 +2623,7 @@ public partial class OriginalGameData : SaveDataManager<OriginalGameData>
 
         nowExp += _value;
         int checkExp = GetEXP(nowNum);
-        while (nowExp >= checkExp)
+        while (checkExp != -1 && nowExp >= checkExp)
         {
             dataChara[_id][0]++;
             if (dataChara[_id][0] >= 99)  // MAXレベル
@@ -3200,15 +3199,21 @@ public partial class OriginalGameData : SaveDataManager<OriginalGameData>
             btAB[0][5] += BT_COUNT_NOW_AC;
 
             // 属性装備効果の引き出し
-            btAB[0][8] += GetEquipAB(e1, 8);
-            btAB[0][5] += GetEquipAB(e1, 5);
-            btAB[0][4] += GetEquipAB(e1, 4);
-            btAB[0][6] += GetEquipAB(e1, 6);
+            if (e1 != -1)
+            {
+                btAB[0][8] += GetEquipAB(e1, 8);
+                btAB[0][5] += GetEquipAB(e1, 5);
+                btAB[0][4] += GetEquipAB(e1, 4);
+                btAB[0][6] += GetEquipAB(e1, 6);
+            }
 
-            btAB[0][8] += GetEquipAB(e2, 8);
-            btAB[0][5] += GetEquipAB(e2, 5);
-            btAB[0][4] += GetEquipAB(e2, 4);
-            btAB[0][6] += GetEquipAB(e2, 6);
+            if (e2 != -1)
+            {
+                btAB[0][8] += GetEquipAB(e2, 8);
+                btAB[0][5] += GetEquipAB(e2, 5);
+                btAB[0][4] += GetEquipAB(e2, 4);
+                btAB[0][6] += GetEquipAB(e2, 6);
+            }
         }
 
         btAB[0][8] /= aliveCh;
@@ -4138,11 +4143,11 @@ public partial class OriginalGameData : SaveDataManager<OriginalGameData>
                 {
                     // ぶつり
                     case 0:
-                        f = GetCalcSkillDamage(0, e);
+                        f = GetCalcSkillDamage(_type, e);
                         break;
                     // 防で抜けない
                     case 1:
-                        f = GetCalcSkillDamage(1, e);
+                        f = GetCalcSkillDamage(_type, e);
                         break;
                     case 3:
                     case 5:
@@ -4439,7 +4444,7 @@ public partial class OriginalGameData : SaveDataManager<OriginalGameData>
             }
 
             // スキル効果付与系
-            if (skillEfData[e, 10] < BT_COUNT_NOW_AC || skillEfData[e, 10] < 20)
+            if (skillEfData[e, 10] < BT_COUNT_NOW_AC || skillEfData[e, 10] == 20)
             {
                 if (skillEfData[e, 11] != 0)
                 {
@@ -4453,6 +4458,7 @@ public partial class OriginalGameData : SaveDataManager<OriginalGameData>
                             skillID = skillMax;
                             if (skillID >= BT_COUNT_NOW_AC) break;
                         }
+                        skillMax++;
 
                         if (skillEfData[e, 1] == 0)
                         {
@@ -4897,7 +4903,7 @@ public partial class OriginalGameData : SaveDataManager<OriginalGameData>
 
         bool isReset = true;
 
-        if (isSkillFlag[_skFlgID, 0] == true)
+        if (_type == 0 && isSkillFlag[_skFlgID, 0] == true)
         {
             val = GetSkillUseResetCount_Count(_playerID, _skID);
 
