@@ -197,7 +197,7 @@ public class BaseCamera : MonoBehaviour
     /// <param name="_action">終了時に行われるメソッド</param>
     public IEnumerator SetZoomFade(float _zoom, float _time, Action _action)
     {
-        if (_time <= 0) yield break;
+        if (_time <= 0) { SetZoom(_zoom); if (_action != null) _action(); yield break; }
 
         float m_endTime = Time.timeSinceLevelLoad + _time;
         float m_prevZoom = Zoom;
@@ -226,7 +226,7 @@ public class BaseCamera : MonoBehaviour
 
         while (Time.timeSinceLevelLoad <= m_endTime)
         {
-            transform.localEulerAngles = Vector3.Slerp(m_init, m_target, (_time - (m_endTime - Time.timeSinceLevelLoad)) / _time);
+            transform.localEulerAngles = Vector3.Lerp(m_init, m_target, (_time - (m_endTime - Time.timeSinceLevelLoad)) / _time);
             yield return null;
         }
         transform.localEulerAngles = m_init;
