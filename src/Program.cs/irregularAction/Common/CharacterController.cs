@@ -1087,6 +1087,7 @@ public partial class CharacterManager : MonoBehaviour
 			removeParNum = CtrlSub[i].PartyNumber;
 			break;
 		}
+		if (removeIndex == -1) { return; }
 		for (int i = 0; i < count; i++)
 		{
 			if (i == removeIndex) { continue; }
@@ -1156,6 +1157,7 @@ public partial class CharacterManager : MonoBehaviour
 				}
 				break;
 			case 2: // エネミー
+				if (CtrlNon == null) { break; }
 				for (int i = CtrlNon.Count, j = 0; j < i; j++)
 				{
 					if (CtrlNon[j].CharaNumber == _index)
