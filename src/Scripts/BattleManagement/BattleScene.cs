@@ -2488,7 +2488,14 @@ public class BattleScene : BaseScene
 
 				if (_type == 0)
 				{
-					_icon = SingletonMonoBehaviour<OriginalTexture>.Instance.PartySprite[_id];
+					for (int i = 0; i < 4; i++)
+					{
+						if (dt.dataParty[i] == _id)
+						{
+							_icon = SingletonMonoBehaviour<OriginalTexture>.Instance.PartySprite[i];
+							break;
+						}
+					}
 				}
 				else if (_type == 1)
 				{
@@ -4894,8 +4901,14 @@ public class BattleScene : BaseScene
 			_action = dt.TableAction[debug.DebugSetEnemyAction];
 		}
 
+		int _loopCount = 0;
 		while (true)
 		{
+			//行動テーブルを一巡しても決まらない場合は攻撃
+			if (++_loopCount > 5)
+			{
+				_action = 1;
+			}
 			switch (_action)
 			{
 				//ランダム指定
