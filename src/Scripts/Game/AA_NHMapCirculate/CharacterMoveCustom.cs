@@ -40,7 +40,7 @@ public class CharacterMoveCustom : BaseCharacterMove
                 NowSpeed = Speed;
                 SpeedCurveTime = Time.time;
             }
-            NowSpeed *= SpeedCurve.Evaluate((Time.time - SpeedCurveTime) / SpeedCurveLength);    // カーブの設定で加速・減速する値を変更
+            NowSpeed = Speed * SpeedCurve.Evaluate((Time.time - SpeedCurveTime) / SpeedCurveLength);    // カーブの設定で加速・減速する値を変更
             NowSpeed = Mathf.Clamp(NowSpeed, SpeedMin, SpeedMax);
         }
         else
