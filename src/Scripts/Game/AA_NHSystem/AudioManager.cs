@@ -123,7 +123,7 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager>
 		int i = 0;
 		while (LoadBgmMaxCount > 0 && bgmLoadList.Count > LoadBgmMaxCount && i < bgmLoadList.Count)
 		{
-			if (bgmLoadList[i] == NowBgmName || bgmLoadList[i] == nextBgmName)
+			if (bgmLoadList[i] == NowBgmName || bgmLoadList[i] == nextBgmName || bgmLoadList[i] == _name)
 			{
 				i++;
 				continue;
