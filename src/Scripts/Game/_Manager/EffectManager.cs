@@ -794,7 +794,7 @@ public partial class EffectManager : SingletonMonoBehaviour< EffectManager >
 			
 		case USER_DATA_KIND_FLASH:
 			SingletonMonoBehaviour< GEvent >.Instance.FlashSet(
-					new Color( ( ( val >> 16 ) & 0xFF ), ( ( val >> 8 ) & 0xFF ), ( val & 0xFF ) ),
+					new Color( ( ( val >> 16 ) & 0xFF ) / 255f, ( ( val >> 8 ) & 0xFF ) / 255f, ( val & 0xFF ) / 255f ),
 					default( Color ),
 					EffectFlashTime );
 			break;
