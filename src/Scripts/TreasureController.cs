@@ -429,6 +429,11 @@ public class TreasureController : NonPlayerController
                     _owText = GET_ITEM_TEXT_HERO;
                     break;
             }
+            if (Length > 0)
+            {
+                _text += "\n";
+            }
+            _text += _owText + TreasureValue.ToString();
         }
 
         // 追加分の取得アイテムが１つもなかった場合
