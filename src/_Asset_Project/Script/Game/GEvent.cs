@@ -442,11 +442,12 @@ namespace UserLibrary
                     exdata[1] = (short)ReadEvent(2);
                     isex[0] = GetReadEventBool();
                     exdata[2] = (short)ReadEvent(2);
+                    var ex5009Ta = exdata[0]; var ex5009Num = exdata[1]; var ex5009Active = isex[0];
                     StartCoroutine(Util.DelayMethodFrame(exdata[2], () => {
                         CharacterManager.Instance.SetActive(
-                            exdata[0],
-                            exdata[1],
-                            isex[0]);
+                            ex5009Ta,
+                            ex5009Num,
+                            ex5009Active);
                     }));
                     break;
 
@@ -456,11 +457,12 @@ namespace UserLibrary
                     exdata[1] = (short)ReadEvent(2);
                     isex[0] = GetReadEventBool();
                     exdataf[0] = GetReadEventFloatShort(1);
+                    var ex5010Ta = exdata[0]; var ex5010Num = exdata[1]; var ex5010Active = isex[0];
                     StartCoroutine(Util.DelayMethodTime(exdataf[0], () => {
                         CharacterManager.Instance.SetActive(
-                            exdata[0],
-                            exdata[1],
-                            isex[0]);
+                            ex5010Ta,
+                            ex5010Num,
+                            ex5010Active);
                     }, true));
                     break;
 
