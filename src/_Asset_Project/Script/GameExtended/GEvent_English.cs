@@ -589,7 +589,7 @@ namespace UserLibrary
                     break;
                 }
 
-                if (imgPageEndPos < imgEndPos || imgFramePos < imgEndPos)
+                if ((imgPageEndPos != -1 && imgPageEndPos < imgEndPos) || (imgFramePos != -1 && imgFramePos < imgEndPos))
                 {
                     // 画像指定を取り出す
                     linePrt.Clear();
