@@ -555,7 +555,7 @@ public class ResultUIController : MonoBehaviour
         }
         // レベルアップ
 
-        if( nowExp + addExp >= maxExp ) {
+        if( maxExp != -1 && nowExp + addExp >= maxExp ) {
           game_data.dataChara[id][(int)OriginalGameData.eCharaData.LEVEL]++;
 
           for(int n = 0; n < 10; n++){
