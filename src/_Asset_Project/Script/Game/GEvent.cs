@@ -442,12 +442,12 @@ namespace UserLibrary
                     exdata[1] = (short)ReadEvent(2);
                     isex[0] = GetReadEventBool();
                     exdata[2] = (short)ReadEvent(2);
-                    var ex5009Ta = exdata[0]; var ex5009Num = exdata[1]; var ex5009Active = isex[0];
+                    int frameType = exdata[0]; int frameIndex = exdata[1]; bool isFrameActive = isex[0];
                     StartCoroutine(Util.DelayMethodFrame(exdata[2], () => {
                         CharacterManager.Instance.SetActive(
-                            ex5009Ta,
-                            ex5009Num,
-                            ex5009Active);
+                            frameType,
+                            frameIndex,
+                            isFrameActive);
                     }));
                     break;
 
@@ -457,12 +457,12 @@ namespace UserLibrary
                     exdata[1] = (short)ReadEvent(2);
                     isex[0] = GetReadEventBool();
                     exdataf[0] = GetReadEventFloatShort(1);
-                    var ex5010Ta = exdata[0]; var ex5010Num = exdata[1]; var ex5010Active = isex[0];
+                    int timeType = exdata[0]; int timeIndex = exdata[1]; bool isTimeActive = isex[0];
                     StartCoroutine(Util.DelayMethodTime(exdataf[0], () => {
                         CharacterManager.Instance.SetActive(
-                            ex5010Ta,
-                            ex5010Num,
-                            ex5010Active);
+                            timeType,
+                            timeIndex,
+                            isTimeActive);
                     }, true));
                     break;
 
