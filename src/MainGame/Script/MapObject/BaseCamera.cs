@@ -197,11 +197,9 @@ public class BaseCamera : MonoBehaviour
     /// <param name="_action">終了時に行われるメソッド</param>
     public IEnumerator SetZoomFade(float _zoom, float _time, Action _action)
     {
-        if (_time <= 0) { SetZoom(_zoom); if (_action != null) _action(); yield break; }
-
         float m_endTime = Time.timeSinceLevelLoad + _time;
         float m_prevZoom = Zoom;
-        while (Time.timeSinceLevelLoad <= m_endTime)
+        while (_time > 0 && Time.timeSinceLevelLoad <= m_endTime)
         {
             SetZoom(Mathf.Lerp(m_prevZoom,_zoom,(_time - (m_endTime - Time.timeSinceLevelLoad)) / _time));
             yield return null;
