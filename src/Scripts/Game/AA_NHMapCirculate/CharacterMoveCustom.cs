@@ -37,7 +37,6 @@ public class CharacterMoveCustom : BaseCharacterMove
         {
             if (SpeedCurveTime < 0.0f)
             {
-                NowSpeed = Speed;
                 SpeedCurveTime = Time.time;
             }
             NowSpeed = Speed * SpeedCurve.Evaluate((Time.time - SpeedCurveTime) / SpeedCurveLength);    // カーブの設定で加速・減速する値を変更
